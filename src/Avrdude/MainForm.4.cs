@@ -10,6 +10,7 @@ using System.Text.RegularExpressions; // RegularExpressions
 using System.Drawing; // Color
 using System.Windows.Forms; // MessageBox
 using System.Management; // OS Version
+using Avrdude.Branch;
 
 using Microsoft.VisualBasic;
 

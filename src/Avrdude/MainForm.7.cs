@@ -342,7 +342,7 @@ namespace Avrdude
             {
                 return;
             }
-            if (this.currentProgrammer == this.ARDUINO || this.currentProgrammer == this.BLOADHID)
+            if (this.currentProgrammer == ARDUINO || this.currentProgrammer == BLOADHID)
             {
                 LogPuts("Set SCK function (Skip).");
                 return;
@@ -351,8 +351,8 @@ namespace Avrdude
             string portstr;
             if (PortComboBox.SelectedIndex >= 0)
             {
-                if (this.currentProgrammer == this.AVRISPV2 ||
-                                this.currentProgrammer == this.AVRISPMK2 ||
+                if (this.currentProgrammer == AVRISPV2 ||
+                                this.currentProgrammer == AVRISPMK2 ||
                                 this.currentProgrammer == "avrisp2")
                 {
                     portstr = " -P " + PortComboBox.SelectedItem.ToString();

@@ -25,6 +25,25 @@ namespace Avrdude
 		const string AVRDUDE_EXE = "avrdude.exe";               // ★Default executable file
 		const string AVRDUDE_ORIG = "avrdude_orig.exe";         // Original executable file for write timing issues.
 		const string AVRDUDE_TEMP_FILE_BASE = "_avrdude_tmp.";  // temporal file should not exist in the same folder.
+		#region DISTRIBUTION_FILES
+		const string AVRDUDE_HTML = @"avrdude-html\avrdude.html";  // Help page (UpdateInfo).
+		const string AVRDUDE_GUI = "avrdude-GUI.exe";           // This program.
+		const string AVRDUDE_GUIC = "avrdude-GUI.exe.config";   // This program's settings.
+		const string AVRDUDE_CONF = "avrdude.conf";
+		const string AVRDUDE_RC = "avrdude.rc";
+		const string AVRDUDE_ORIG_CONF = "avrdude_orig.conf";
+		const string BOOTLOADHID = "bootloadHID.exe";
+		const string FUSE = "fuse.txt";
+		const string HIDSPX_G = "hidspx-GUI.exe";
+		const string PICSPX_G = "picspx-GUI.exe";
+		const string PTHREADGC2_DLL = "pthreadGC2.dll";
+		const string SREC_CAT = "srec_cat.exe";
+		const string SREC_CMP = "srec_cmp.exe";
+		const string SREC_INFO = "srec_info.exe";
+		const string USBTOOL = "usbtool.exe";
+		const string FTD2XX_DLL = "ftd2xx.dll";             // FTDI D2XX driver.
+		const string LIBUSB0_DLL = "libusb0.dll";           // libusb-win32 driver.
+		#endregion
 		#region PROGRAMMER_NAME
 		const string AVRISPV2 = "avrispv2";         // AVRISP v2.
 		const string AVRISPMK2 = "avrispmkII";      // ATMEL Original Program. 

@@ -20,6 +20,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Media;
 using System.Threading;
+using Properties = Avrdude.Properties;
 
 namespace avrdudeGUI
 {
