@@ -12,6 +12,23 @@ namespace Avrdude
 		private enum ErrorType { RC_FAIL = 1, RC_FILE, RC_INIT, RC_DEV, RC_SYNTAX, RC_OPT_ERR };
 		private enum MCU { Default = 0, TPI, PDI };
 
+		// The needed structures and constants for creating OSVERSIONINFOEX
+		// structure for getting operating system versioin info.
+		private struct OSVERSIONINFOEX
+		{
+			public int dwOSVersionInfoSize;
+			public int dwMajorVersion;
+			public int dwMinorVersion;
+			public int dwBuildNumber;
+			public int dwPlatformId;
+			[MarshalAs(UnmanagedType.ByValTStr, SizeConst = 128)]
+			public string szCSDVersion;
+			public short wServicePackMajor;
+			public short wServicePackMinor;
+			public short wSuiteMask;
+			public byte wProductType;
+			public byte wReserved;
+		}
 		private enum infoMode { Verbose = 1, Quiet = 2, Reload = 3 };
 	}
 

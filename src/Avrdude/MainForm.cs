@@ -72,53 +72,6 @@ namespace Avrdude
 		const int LOG_SIZE_OK = 1536000;
 
 		#region OSVERSIONINFOEX
-		[StructLayout(LayoutKind.Explicit)]
-		/// <summary>
-		/// Struct OSVERSIONINFOEX
-		/// </summary>
-		public struct OSVERSIONINFOEX
-		{
-			/// <summary>
-			/// dwOSVersionInfoSize
-			/// </summary>
-			[FieldOffset(0)] public int dwOSVersionInfoSize;
-			/// <summary>
-			/// dwMajorVersion
-			/// </summary>
-			[FieldOffset(4)] public int dwMajorVersion;
-			/// <summary>
-			/// dwMinorVersion
-			/// </summary>
-			[FieldOffset(8)] public int dwMinorVersion;
-			/// <summary>
-			/// dwBuildNumber
-			/// </summary>
-			[FieldOffset(12)] public int dwBuildNumber;
-			/// <summary>
-			/// dwPlatformId
-			/// </summary>
-			[FieldOffset(16)] public int dwPlatformId;
-			/// <summary>
-			/// szCSDVersion
-			/// </summary>
-			[FieldOffset(20), MarshalAsAttribute(UnmanagedType.ByValTStr, SizeConst = 128)] public string szCSDVersion;
-			/// <summary>
-			/// wServicePackMajor
-			/// </summary>
-			[FieldOffset(276)] public ushort wServicePackMajor;
-			/// <summary>
-			/// wServicePackMinor
-			/// </summary>
-			[FieldOffset(278)] public ushort wServicePackMinor;
-			/// <summary>
-			/// wSuiteMask
-			/// </summary>
-			[FieldOffset(280)] public ushort wSuiteMask;
-			/// <summary>
-			/// wProductType
-			/// </summary>
-			[FieldOffset(282)] public byte wProductType;
-		}
 		const string ERR = "unknown";
 		const int VER_NT_WORKSTATION = 1;
 		const int VER_NT_DOMAIN_CONTROLLER = 2;

@@ -1,0 +1,96 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Avrdude;
+
+namespace AvrdudeGui.Tests
+{
+	/// <summary>
+	/// Builds Avrdude.MainForm as Program.Main does, in a folder of its own for the chip state and
+	/// the temp files, and reaches its controls and handlers.
+	/// </summary>
+	public sealed class Harness : IDisposable
+	{
+		public static readonly string Bin = Path.GetDirectoryName(typeof(Harness).Assembly.Location);
+		public static readonly string Stubs = Path.GetFullPath(Path.Combine(Bin, "../../../../../stubs/bin"));
+		public readonly string Dir;
+		public MainForm Form;
+
+		public Harness(string chip = "m328p", bool reset = true)
+		{
+			Dir = Path.Combine(Path.GetTempPath(), "avrgui-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(Dir);
+			Environment.SetEnvironmentVariable("temp", Dir);
+			Environment.SetEnvironmentVariable("AVRDUDE_STATE", Path.Combine(Dir, "chip.txt"));
+			Environment.SetEnvironmentVariable("AVRDUDE_CHIP", chip);
+			// The program reads the Windows names of the search path ("Path", ';'-separated) and of the shell.
+			Environment.SetEnvironmentVariable("Path", string.Join(";", Bin, Stubs, Environment.GetEnvironmentVariable("PATH").Replace(':', ';')));
+			Environment.SetEnvironmentVariable("PATH", Bin + ":" + Stubs + ":" + Environment.GetEnvironmentVariable("PATH"));
+			Environment.SetEnvironmentVariable("ComSpec", Path.Combine(Stubs, "cmd.exe"));
+			if (reset)
+			{
+				Avrdude.Properties.Settings.Default.Reset();
+				// The test host is not avrdude-GUI.exe: point the saved avrdude path at the folder built beside it.
+				Avrdude.Properties.Settings.Default.Avrdude = Path.Combine(Bin, "avrdude.exe");
+			}
+			Form = new MainForm(new string[0]);
+			Form.Show();
+			Application.DoEvents();
+		}
+
+		public T Get<T>(string name)
+		{
+			return (T)typeof(MainForm).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(Form);
+		}
+
+		public object Call(string name, params object[] args)
+		{
+			return typeof(MainForm).GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(Form, args);
+		}
+
+		public void Click(string button) { Get<Button>(button).PerformClick(); Application.DoEvents(); }
+
+		public void Menu(string item) { Get<ToolStripMenuItem>(item).PerformClick(); Application.DoEvents(); }
+
+		public string Log { get { return Get<TextBox>("LogTextBox").Text; } }
+
+		/// <summary>Selects the programmer whose entry starts with id, as a user picks it from the list.</summary>
+		public void Programmer(string id)
+		{
+			var box = Get<ComboBox>("ProgrammerComboBox");
+			box.SelectedIndex = box.Items.Cast<object>().Select(o => o.ToString()).ToList().FindIndex(s => s.StartsWith(id + ":"));
+			Call("ProgrammerComboBox_ChangeComitted", box, EventArgs.Empty);
+		}
+
+		/// <summary>Answers the next message boxes with the button named answer while action runs.</summary>
+		public void Answer(string answer, Action action)
+		{
+			var timer = new Timer { Interval = 50 };
+			timer.Tick += (s, e) =>
+			{
+				foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+				{
+					var b = f.Controls.OfType<Button>().FirstOrDefault(x => x.Text.Replace("&", "") == answer);
+					if (f != Form && b != null) b.PerformClick();
+				}
+			};
+			timer.Start();
+			try { action(); } finally { timer.Stop(); timer.Dispose(); }
+		}
+
+		public string Chip(string memory)
+		{
+			return File.ReadAllLines(Path.Combine(Dir, "chip.txt")).First(l => l.StartsWith(memory + " ")).Substring(memory.Length + 1);
+		}
+
+		public void Dispose()
+		{
+			Form.Close();
+			Form.Dispose();
+			Application.DoEvents();
+			try { Directory.Delete(Dir, true); } catch (IOException) { }
+		}
+	}
+}
