@@ -5,7 +5,9 @@
 here=$(cd "$(dirname "$0")" && pwd)
 out="$here/src/bin/Release/net48"
 dotnet build "$here/src/avrdude-GUI.csproj" -c Release -nologo -v q >/dev/null || exit 1
-export temp="${temp:-${TMPDIR:-/tmp}}" ComSpec="$here/stubs/bin/cmd.exe" MONO_IOMAP=all
+# temp ends in '/': Mono splits unquoted arguments as a shell does, so the program's unquoted
+# "%temp%\_avrdude_tmp." reaches avrdude as ".../_avrdude_tmp." in that folder.
+export temp="${TMPDIR:-/tmp}/" ComSpec="$here/stubs/bin/cmd.exe" MONO_IOMAP=all
 export PATH="$out:$here/stubs/bin:$PATH"
 export Path="$(echo "$PATH" | tr ':' ';')"
 # terminal_tool: the TeraTerm stand-in, in place of the Windows default of the exe's config.

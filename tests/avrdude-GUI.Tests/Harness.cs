@@ -22,7 +22,9 @@ namespace AvrdudeGui.Tests
 		{
 			Dir = Path.Combine(Path.GetTempPath(), "avrgui-" + Guid.NewGuid().ToString("N"));
 			Directory.CreateDirectory(Dir);
-			Environment.SetEnvironmentVariable("temp", Dir);
+			// A trailing '/': Mono splits unquoted arguments as a shell does, so the program's unquoted
+			// "%temp%\_avrdude_tmp." reaches avrdude as ".../_avrdude_tmp." in that folder.
+			Environment.SetEnvironmentVariable("temp", Dir + "/");
 			Environment.SetEnvironmentVariable("AVRDUDE_STATE", Path.Combine(Dir, "chip.txt"));
 			Environment.SetEnvironmentVariable("AVRDUDE_CHIP", chip);
 			// The program reads the Windows names of the search path ("Path", ';'-separated) and of the shell.
