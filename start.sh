@@ -11,7 +11,7 @@ export temp="${TMPDIR:-/tmp}/" ComSpec="$here/stubs/bin/cmd.exe" MONO_IOMAP=all
 export PATH="$out:$here/stubs/bin:$PATH"
 export Path="$(echo "$PATH" | tr ':' ';')"
 # terminal_tool: the TeraTerm stand-in, in place of the Windows default of the exe's config.
-sed -i "s|<value>C:\\\\Program Files\\\\teraterm\\\\ttermpro.exe</value>|<value>$here/stubs/bin/ttermpro.exe</value>|" "$out/avrdude-GUI.exe.config"
+sed -i "s|<value>C:\\\\Program Files\\\\teraterm\\\\ttermpro.exe</value>|<value>$out/ttermpro.exe</value>|" "$out/avrdude-GUI.exe.config"
 # The .txt editor stand-in, found by the program through HKCR\.txt in Mono's registry.
 reg=/etc/mono/registry/ClassesRoot
 if mkdir -p "$reg/.txt" "$reg/txtfile/shell/open/command" 2>/dev/null; then

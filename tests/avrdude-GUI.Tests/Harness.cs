@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using Avrdude;
 
@@ -34,6 +35,9 @@ namespace AvrdudeGui.Tests
 			if (reset)
 			{
 				Avrdude.Properties.Settings.Default.Reset();
+			}
+			if (string.IsNullOrEmpty(Avrdude.Properties.Settings.Default.Avrdude))
+			{
 				// The test host is not avrdude-GUI.exe: point the saved avrdude path at the folder built beside it.
 				Avrdude.Properties.Settings.Default.Avrdude = Path.Combine(Bin, "avrdude.exe");
 			}
@@ -80,6 +84,58 @@ namespace AvrdudeGui.Tests
 			};
 			timer.Start();
 			try { action(); } finally { timer.Stop(); timer.Dispose(); }
+		}
+
+		/// <summary>Processes window events until done() holds, at most ten seconds.</summary>
+		public bool Pump(Func<bool> done)
+		{
+			var until = DateTime.Now.AddSeconds(10);
+			while (!done() && DateTime.Now < until)
+			{
+				Application.DoEvents();
+				System.Threading.Thread.Sleep(50);
+			}
+			return done();
+		}
+
+		[DllImport("libc")] static extern int dup(int fd);
+		[DllImport("libc")] static extern int dup2(int fd, int to);
+		[DllImport("libc")] static extern int close(int fd);
+
+		/// <summary>
+		/// Runs action with this process's standard input read from a file holding input and its
+		/// standard output going to a file, as the console that the started tools inherit.
+		/// </summary>
+		public string Console(string input, Action action, Func<string, bool> done = null)
+		{
+			string inFile = Path.Combine(Dir, "stdin.txt"), outFile = Path.Combine(Dir, "stdout.txt");
+			File.WriteAllText(inFile, input);
+			int saveIn = dup(0), saveOut = dup(1);
+			using (var i = File.OpenRead(inFile))
+			using (var o = new FileStream(outFile, FileMode.Create, FileAccess.Write, FileShare.ReadWrite))
+			{
+				dup2((int)i.SafeFileHandle.DangerousGetHandle(), 0);
+				dup2((int)o.SafeFileHandle.DangerousGetHandle(), 1);
+				try
+				{
+					action();
+					Pump(() => done == null || done(Output(outFile)));
+				}
+				finally
+				{
+					dup2(saveIn, 0);
+					dup2(saveOut, 1);
+					close(saveIn);
+					close(saveOut);
+				}
+			}
+			return Output(outFile);
+		}
+
+		static string Output(string file)
+		{
+			using (var f = new FileStream(file, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+				return new StreamReader(f).ReadToEnd();
 		}
 
 		public string Chip(string memory)
