@@ -10,8 +10,15 @@ dotnet build "$here/src/avrdude-GUI.csproj" -c Release -nologo -v q >/dev/null |
 export temp="${TMPDIR:-/tmp}/" ComSpec="$here/stubs/bin/cmd.exe" MONO_IOMAP=all
 export PATH="$out:$here/stubs/bin:$PATH"
 export Path="$(echo "$PATH" | tr ':' ';')"
-# terminal_tool: the TeraTerm stand-in, in place of the Windows default of the exe's config.
-sed -i "s|<value>C:\\\\Program Files\\\\teraterm\\\\ttermpro.exe</value>|<value>$out/ttermpro.exe</value>|" "$out/avrdude-GUI.exe.config"
+# terminal_tool: the TeraTerm stand-in, in the user settings Mono keeps for this exe.
+conf="${XDG_DATA_HOME:-$HOME/.local/share}/avrdude-GUI/avrdude-GUI.exe_Url_$(printf 'file://%s' "$out/avrdude-GUI.exe" | sha1sum | cut -c1-40)/user.config"
+tool="<setting name=\"terminal_tool\" serializeAs=\"String\"><value>$out/ttermpro.exe</value></setting>"
+if [ ! -f "$conf" ]; then
+	mkdir -p "$(dirname "$conf")"
+	printf '<?xml version="1.0" encoding="utf-8"?>\n<configuration>\n  <userSettings><Avrdude.Properties.Settings>\n  %s\n</Avrdude.Properties.Settings></userSettings>\n</configuration>\n' "$tool" > "$conf"
+elif ! grep -q "$out/ttermpro.exe" "$conf"; then
+	sed -i -e '/<setting name="terminal_tool"/,/<\/setting>/d' -e "s|<Avrdude.Properties.Settings>|&\n  $tool|" "$conf"
+fi
 # The .txt editor stand-in, found by the program through HKCR\.txt in Mono's registry.
 reg=/etc/mono/registry/ClassesRoot
 if mkdir -p "$reg/.txt" "$reg/txtfile/shell/open/command" 2>/dev/null; then
