@@ -8,7 +8,7 @@ dotnet build "$here/src/avrdude-GUI.csproj" -c Release -nologo -v q >/dev/null |
 # temp ends in '/': Mono splits unquoted arguments as a shell does, so the program's unquoted
 # "%temp%\_avrdude_tmp." reaches avrdude as ".../_avrdude_tmp." in that folder.
 export temp="${TMPDIR:-/tmp}/" ComSpec="$here/stubs/bin/cmd.exe" MONO_IOMAP=all
-export PATH="$out:$here/stubs/bin:$PATH"
+export PATH="$out:$here/stubs/bin:$PATH" ALSA_CONFIG_PATH="$here/stubs/asound.conf"
 export Path="$(echo "$PATH" | tr ':' ';')"
 # terminal_tool: the TeraTerm stand-in, in the user settings Mono keeps for this exe.
 conf="${XDG_DATA_HOME:-$HOME/.local/share}/avrdude-GUI/avrdude-GUI.exe_Url_$(printf 'file://%s' "$out/avrdude-GUI.exe" | sha1sum | cut -c1-40)/user.config"

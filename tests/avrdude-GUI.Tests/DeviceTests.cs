@@ -10,20 +10,10 @@ namespace AvrdudeGui.Tests
 	[Collection("window")]
 	public class DeviceTests
 	{
-		const string Hex = ":100000000C9434000C9446000C9446000C9446006A\r\n:00000001FF\r\n";
-
-		static Harness Read(string programmer = "usbasp", string chip = "m328p")
-		{
-			var h = new Harness(chip);
-			h.Programmer(programmer);
-			h.Click("AutoDetectButton");
-			return h;
-		}
-
 		[Fact]
 		public void ReadDeviceSelectsThePartAndShowsItsFuses()
 		{
-			using (var h = Read())
+			using (var h = Harness.Read())
 			{
 				Assert.Equal("ATmega328P (m328p)", h.Form.DeviceComboBox.Text);
 				Assert.Equal(new[] { "62", "D9", "FF", "FF" }, new[] { h.Form.fuse0Box.Text, h.Form.fuse1Box.Text, h.Form.fuse2Box.Text, h.Form.LockBitTextBox.Text });
@@ -35,7 +25,7 @@ namespace AvrdudeGui.Tests
 		[Fact]
 		public void WriteFusesAndLockChangeTheChip()
 		{
-			using (var h = Read())
+			using (var h = Harness.Read())
 			{
 				h.Form.fuse0Box.Text = "E2";
 				h.Answer("Yes", () => h.Click("WriteFuseButton"));
@@ -52,7 +42,7 @@ namespace AvrdudeGui.Tests
 		[Fact]
 		public void BadFuseHexAndUnchangeableLockAreRefused()
 		{
-			using (var h = Read())
+			using (var h = Harness.Read())
 			{
 				h.Form.fuse1Box.Text = "G1";
 				h.Click("WriteFuseButton");
@@ -68,10 +58,10 @@ namespace AvrdudeGui.Tests
 		[Fact]
 		public void FlashWriteVerifyReadAndDump()
 		{
-			using (var h = Read())
+			using (var h = Harness.Read())
 			{
 				string file = Path.Combine(h.Dir, "blink.hex");
-				File.WriteAllText(file, Hex);
+				File.WriteAllText(file, Harness.Hex);
 				h.Form.SetFileSpec(file);
 				h.Click("ProgramFlashButton");
 				Assert.Contains("Wrote to flash ... Verify=ON (OK)", h.Log);
@@ -85,7 +75,7 @@ namespace AvrdudeGui.Tests
 
 				h.Form.FlashFileComboBox.Text = Path.Combine(h.Dir, "read.hex");
 				h.Click("ReadFlashButton");
-				Assert.Equal(Hex, File.ReadAllText(Path.Combine(h.Dir, "read.hex")));
+				Assert.Equal(Harness.Hex, File.ReadAllText(Path.Combine(h.Dir, "read.hex")));
 
 				h.Click("FlashDumpButton");
 				Assert.Contains("00000000: 0C 94 34 00 0C 94 46 00", h.Log);
@@ -96,7 +86,7 @@ namespace AvrdudeGui.Tests
 		[Fact]
 		public void EepromWriteVerifyReadAndDump()
 		{
-			using (var h = Read())
+			using (var h = Harness.Read())
 			{
 				string file = Path.Combine(h.Dir, "data.eep");
 				File.WriteAllText(file, ":0400000041425344E2\r\n:00000001FF\r\n");
@@ -118,9 +108,9 @@ namespace AvrdudeGui.Tests
 		[Fact]
 		public void WriteBothThenChipEraseClearsTheChip()
 		{
-			using (var h = Read())
+			using (var h = Harness.Read())
 			{
-				File.WriteAllText(Path.Combine(h.Dir, "a.hex"), Hex);
+				File.WriteAllText(Path.Combine(h.Dir, "a.hex"), Harness.Hex);
 				File.WriteAllText(Path.Combine(h.Dir, "a.eep"), ":0100000055AA\r\n:00000001FF\r\n");
 				h.Form.SetFileSpec(Path.Combine(h.Dir, "a.hex"));
 				h.Form.SetFileSpec(Path.Combine(h.Dir, "a.eep"));
@@ -137,11 +127,11 @@ namespace AvrdudeGui.Tests
 		[Fact]
 		public void LockedChipRefusesWritesUntilErased()
 		{
-			using (var h = Read())
+			using (var h = Harness.Read())
 			{
 				h.Form.LockBitTextBox.Text = "FC";
 				h.Answer("Yes", () => h.Click("WriteLockBitButton"));
-				File.WriteAllText(Path.Combine(h.Dir, "a.hex"), Hex);
+				File.WriteAllText(Path.Combine(h.Dir, "a.hex"), Harness.Hex);
 				h.Form.SetFileSpec(Path.Combine(h.Dir, "a.hex"));
 				h.Click("ProgramFlashButton");
 				Assert.Contains("Please Check LockBits (Need Chip Erase).", h.Log);
@@ -197,7 +187,7 @@ namespace AvrdudeGui.Tests
 		[Fact]
 		public void HidspxReadsFusesThroughTheLockFile()
 		{
-			using (var h = Read("hidspx"))
+			using (var h = Harness.Read("hidspx"))
 			{
 				Assert.Contains("Device = ATmega328P", h.Log);
 				Assert.Equal("ATmega328P (m328p)", h.Form.DeviceComboBox.Text);
@@ -209,7 +199,7 @@ namespace AvrdudeGui.Tests
 		[Fact]
 		public void CalibrationDumpBatTextAndFuseCalculatorUrl()
 		{
-			using (var h = Read())
+			using (var h = Harness.Read())
 			{
 				h.Call("menu1_Click", new ToolStripMenuItem("3) Dump Calibration"), EventArgs.Empty);
 				Assert.Contains("# 0x9a", h.Log);
@@ -228,20 +218,20 @@ namespace AvrdudeGui.Tests
 		[Fact]
 		public void DeviceNotDetectedWithAWrongPortOrSignature()
 		{
-			using (var h = Read("stk500v2"))
+			using (var h = Harness.Read("stk500v2"))
 			{
 				Assert.Contains("can't open device", h.Log);
 				Assert.Contains("Device or Programmer not Detected.", h.Log);
 			}
-			using (var h = Read(chip: "t10"))
+			using (var h = Harness.Read(chip: "t10"))
 			{
 				Assert.Contains("initialization failed", h.Log);
 				Assert.Contains("Device or Programmer not Detected.", h.Log);
 			}
-			using (var h = Read())
+			using (var h = Harness.Read())
 			{
 				h.Form.DeviceComboBox.SelectedIndex = h.Form.DeviceComboBox.Items.IndexOf("ATmega168 (m168)");
-				File.WriteAllText(Path.Combine(h.Dir, "a.hex"), Hex);
+				File.WriteAllText(Path.Combine(h.Dir, "a.hex"), Harness.Hex);
 				h.Form.SetFileSpec(Path.Combine(h.Dir, "a.hex"));
 				h.Click("VerifyFlashButton");
 				Assert.Contains("Verify flash (NG)", h.Log);

@@ -19,6 +19,17 @@ namespace AvrdudeGui.Tests
 		public readonly string Dir;
 		public MainForm Form;
 
+		public const string Hex = ":100000000C9434000C9446000C9446000C9446006A\r\n:00000001FF\r\n";
+
+		/// <summary>A window whose programmer is chosen and whose device is read, as a user starts.</summary>
+		public static Harness Read(string programmer = "usbasp", string chip = "m328p")
+		{
+			var h = new Harness(chip);
+			h.Programmer(programmer);
+			h.Click("AutoDetectButton");
+			return h;
+		}
+
 		public Harness(string chip = "m328p", bool reset = true)
 		{
 			Dir = Path.Combine(Path.GetTempPath(), "avrgui-" + Guid.NewGuid().ToString("N"));
@@ -32,6 +43,7 @@ namespace AvrdudeGui.Tests
 			Environment.SetEnvironmentVariable("Path", string.Join(";", Bin, Stubs, Environment.GetEnvironmentVariable("PATH").Replace(':', ';')));
 			Environment.SetEnvironmentVariable("PATH", Bin + ":" + Stubs + ":" + Environment.GetEnvironmentVariable("PATH"));
 			Environment.SetEnvironmentVariable("ComSpec", Path.Combine(Stubs, "cmd.exe"));
+			Environment.SetEnvironmentVariable("ALSA_CONFIG_PATH", Path.Combine(Stubs, "../asound.conf"));
 			if (reset)
 			{
 				Avrdude.Properties.Settings.Default.Reset();

@@ -11,24 +11,14 @@ namespace AvrdudeGui.Tests
 	[Collection("window")]
 	public class HostTests
 	{
-		const string Hex = ":100000000C9434000C9446000C9446000C9446006A\r\n:00000001FF\r\n";
-
-		static Harness Read(string programmer = "usbasp")
-		{
-			var h = new Harness();
-			h.Programmer(programmer);
-			h.Click("AutoDetectButton");
-			return h;
-		}
-
 		static void Menu1(Harness h, string text) { h.Call("menu1_Click", new ToolStripMenuItem(text), EventArgs.Empty); }
 
 		[Fact]
 		public void BatJobRunsThroughTheCommandPromptAndWritesTheChip()
 		{
-			using (var h = Read())
+			using (var h = Harness.Read())
 			{
-				File.WriteAllText(Path.Combine(h.Dir, "a.hex"), Hex);
+				File.WriteAllText(Path.Combine(h.Dir, "a.hex"), Harness.Hex);
 				h.Form.SetFileSpec(Path.Combine(h.Dir, "a.hex"));
 				h.Form.fuse1Box.Text = "DA";
 				h.Click("BatJobButton");
@@ -42,7 +32,7 @@ namespace AvrdudeGui.Tests
 		[Fact]
 		public void TerminalModeAndSetSckRunAvrdudeThroughTheCommandPrompt()
 		{
-			using (var h = Read("avrispmkII"))
+			using (var h = Harness.Read("avrispmkII"))
 			{
 				string output = h.Console("dump eeprom 0 4\nquit\n", () => Menu1(h, "2-3) Go Terminal mode"));
 				Assert.Contains("avrdude> dump eeprom 0 4", output);
@@ -84,7 +74,7 @@ namespace AvrdudeGui.Tests
 			{
 				h.Menu("analyzeToolStripMenuItem");
 				Assert.Contains("HEX file isn't specified.", h.Log);
-				File.WriteAllText(Path.Combine(h.Dir, "a.hex"), Hex);
+				File.WriteAllText(Path.Combine(h.Dir, "a.hex"), Harness.Hex);
 				h.Form.SetFileSpec(Path.Combine(h.Dir, "a.hex"));
 				h.Menu("analyzeToolStripMenuItem");
 				Assert.Contains("Size: 16 bytes", h.Log);
@@ -104,7 +94,7 @@ namespace AvrdudeGui.Tests
 			string id = Guid.NewGuid().ToString("N"), plain = Path.Combine(Path.GetTempPath(), "build" + id + ".tmp");
 			string build = Path.GetTempPath() + "\\build" + id + ".tmp";
 			Directory.CreateDirectory(plain);
-			File.WriteAllText(Path.Combine(plain, "sketch.cpp.hex"), Hex);
+			File.WriteAllText(Path.Combine(plain, "sketch.cpp.hex"), Harness.Hex);
 			File.WriteAllText(Path.Combine(plain, "sketch.cpp.eep"), ":0100000055AA\r\n:00000001FF\r\n");
 			System.Diagnostics.Process.Start("mv", "\"" + plain + "\" \"" + build + "\"").WaitForExit();
 			System.Diagnostics.Process.Start("ln", "-s \"" + build + "\" \"" + plain + "\"").WaitForExit();
@@ -132,7 +122,7 @@ namespace AvrdudeGui.Tests
 		[Fact]
 		public void UsbListReconfAndComPortDetails()
 		{
-			using (var h = Read())
+			using (var h = Harness.Read())
 			{
 				h.Menu("ListUSBDeviceMenuItem");
 				Assert.Contains("> usbtool.exe list", h.Log);
@@ -171,7 +161,7 @@ namespace AvrdudeGui.Tests
 			{
 				h.Menu("oPenFolderToolStripMenuItem");
 				Assert.Contains("Select Hex File.", h.Log);
-				File.WriteAllText(Path.Combine(h.Dir, "a.hex"), Hex);
+				File.WriteAllText(Path.Combine(h.Dir, "a.hex"), Harness.Hex);
 				h.Form.SetFileSpec(Path.Combine(h.Dir, "a.hex"));
 				string output = h.Console("", () => h.Menu("oPenFolderToolStripMenuItem"), o => o.Contains("a.hex"));
 				Assert.Contains("Explorer: " + h.Dir, output);
