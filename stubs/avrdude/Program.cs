@@ -170,7 +170,7 @@ namespace AvrdudeStandIn
 				foreach (Block m in part.Mem.Where(m => new[] { "flash", "application", "apptable", "boot" }.Contains(m.Name)))
 					chip[m.Name] = Filled(m.Int("size", 0), 0xFF);
 				Block lk = part.Memory("lock");
-				if (lk != null) chip["lock"] = new byte[] { (byte)lk.Int("default", 0xFF) };
+				if (lk != null) chip["lock"] = Fresh(lk);
 			}
 			foreach (string op in ops)
 			{
@@ -206,6 +206,9 @@ namespace AvrdudeStandIn
 		}
 
 		static byte[] Filled(int size, byte value) { return Enumerable.Repeat(value, size).ToArray(); }
+
+		// A memory as a new chip holds it: its default value in every byte.
+		static byte[] Fresh(Block m) { return Filled(m.Int("size", 1), (byte)m.Int("default", 0xFF)); }
 
 		// avrdude's block syntax: "programmer" / "part" / memory "name" open a block, a lone ';' closes it.
 		static void ReadConf(string text)
@@ -262,7 +265,7 @@ namespace AvrdudeStandIn
 					return false;
 				}
 				foreach (Block m in part.Mem)
-					chip[m.Name] = Filled(m.Int("size", 1), (byte)m.Int("default", 0xFF));
+					chip[m.Name] = Fresh(m);
 				chip["signature"] = Signature(part);
 				return true;
 			}
@@ -285,7 +288,7 @@ namespace AvrdudeStandIn
 			if (part.Memory(name) == null) return null;
 			byte[] data;
 			if (!chip.TryGetValue(name, out data))
-				chip[name] = data = Filled(part.Memory(name).Int("size", 1), (byte)part.Memory(name).Int("default", 0xFF));
+				chip[name] = data = Fresh(part.Memory(name));
 			return data;
 		}
 
