@@ -922,7 +922,6 @@ namespace Avrdude
             if (pos > 0)
             {
                 arg = arg.Substring(0, pos);
-                MainFormEnable(false);
                 switch (arg)
                 {
                     case "1":

@@ -23,6 +23,19 @@ namespace AvrdudeGui.Tests
 		}
 
 		[Fact]
+		public void ChipReadFromTheContextMenuReadsTheDevice()
+		{
+			using (var h = new Harness())
+			{
+				h.Programmer("usbasp");
+				h.Form.ContextMenuStrip.Items.OfType<ToolStripMenuItem>().Single(i => i.Text == "1) Chip Read (RESET)").PerformClick();
+				Application.DoEvents();
+				Assert.Equal("ATmega328P (m328p)", h.Form.DeviceComboBox.Text);
+				Assert.Equal("62", h.Form.fuse0Box.Text);
+			}
+		}
+
+		[Fact]
 		public void WriteFusesAndLockChangeTheChip()
 		{
 			using (var h = Harness.Read())
