@@ -1,6 +1,7 @@
 namespace Avrdude
 {
     using System;
+    using System.Collections.Generic;
     using System.Diagnostics;
     using System.Drawing;
     using System.IO;
@@ -61,7 +62,8 @@ namespace Avrdude
             // どこにもセットされていないときはエラー
             if (string.IsNullOrEmpty(fuse0Box.Text)
                 && string.IsNullOrEmpty(fuse1Box.Text)
-                && string.IsNullOrEmpty(fuse2Box.Text))
+                && string.IsNullOrEmpty(fuse2Box.Text)
+                && (!XmegaMode.Checked || (string.IsNullOrEmpty(fuse4Box.Text) && string.IsNullOrEmpty(fuse5Box.Text))))
             {
                 WarnPuts(string.Format("Please Set {0}, {1} or {2} Fuse.", fuse0Label.Text, fuse1Label.Text, fuse2Label.Text));
                 return;
@@ -828,8 +830,7 @@ namespace Avrdude
             }
 
             // 再帰的にフォルダーを検索
-            string[] files =
-                Directory.GetFiles(buildFolder, "*.*", SearchOption.AllDirectories);
+            string[] files = GetReadableEntries(buildFolder, false);
 
             int k = 0;
             for (int i = 0; i < files.Length; i++) {
@@ -868,6 +869,21 @@ namespace Avrdude
         }
 
         /// <summary>
+        /// フォルダー以下のファイル（directories が true ならフォルダー）を再帰的に集める。読めないフォルダーは飛ばす。
+        /// </summary>
+        internal static string[] GetReadableEntries(string folderName, bool directories) {
+            var entries = new List<string>();
+            try {
+                entries.AddRange(directories ? Directory.GetDirectories(folderName) : Directory.GetFiles(folderName));
+                foreach (string sub in Directory.GetDirectories(folderName)) {
+                    entries.AddRange(GetReadableEntries(sub, directories));
+                }
+            } catch (UnauthorizedAccessException) {
+            }
+            return entries.ToArray();
+        }
+
+        /// <summary>
         /// Arduino IDEで使うフォルダを再帰的に削除する
         /// </summary>
         /// <param name="folderName">Temporary Folder</param>
@@ -899,8 +915,7 @@ namespace Avrdude
             }
 
             // フォルダーを検索
-            string[] files =
-                Directory.GetFiles(folderName, "*.*", SearchOption.AllDirectories);
+            string[] files = GetReadableEntries(folderName, false);
 
             del_count = del_folderCount = 0;
             for (int i = 0; i < files.Length; i++) {
@@ -931,8 +946,7 @@ namespace Avrdude
             }
 
             // ディレクトリを検索
-            string[] directories =
-                Directory.GetDirectories(folderName, "*", SearchOption.AllDirectories);
+            string[] directories = GetReadableEntries(folderName, true);
             Array.Sort(directories); // ベースの親フォルダー展開
 
             for (int i = directories.Length - 1; i >= 0; i--) {

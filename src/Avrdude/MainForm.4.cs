@@ -252,7 +252,7 @@ namespace Avrdude
                 catch
                 {
                     WarnPuts("-- The format of a preset value is illegal. --");
-                    WarnPuts(buf.Substring(48));
+                    WarnPuts(buf.Substring(Math.Min(48, buf.Length)));
                     rc = false;
                 }
                 SystemSounds.Asterisk.Play();
@@ -269,7 +269,7 @@ namespace Avrdude
                     }
                     LogPuts("> " + cmdbuf);
                 }
-                StatusLine.Text = buf.Substring(48);
+                StatusLine.Text = buf.Substring(Math.Min(48, buf.Length));
                 return rc;
             }
 
@@ -528,7 +528,7 @@ namespace Avrdude
                 LogPuts("Text data is Empty.");
                 return;
             }
-            linestr.Replace(Environment.NewLine, "\\r\\n");
+            linestr = linestr.Replace(Environment.NewLine, "\\r\\n");
 
             if (linestr.IndexOf(@"); // ") < 0)
             {
@@ -657,7 +657,7 @@ namespace Avrdude
                         ProgressBar.Maximum += 100;
                     }
                 }
-                else
+                else if (fuse0Box.Text.Length > 0)
                 {
                     if (FuseCounts(autoDetectDevice) == 1) // 2^0
                     {

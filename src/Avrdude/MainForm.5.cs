@@ -368,7 +368,6 @@ namespace Avrdude
                 PortComboBox.Text = string.Empty;
             }
 
-            LogPuts(startup_title);
             #endregion
 
             #region ***** ウインドウのタイトルバーにソフト名とバージョンを表示する。 *****
@@ -378,6 +377,7 @@ namespace Avrdude
             this.Text = this.Text.Substring(0, this.Text.LastIndexOf('.'));
             this.Text += "]";
             startup_title = this.Text;
+            LogPuts(startup_title);
             #endregion
 
             #region ##### START Program option. #####
@@ -534,7 +534,7 @@ namespace Avrdude
                 string[] sa = product.Split(separator);
                 if (sa.Length >= 2)
                 {
-                    return double.Parse(sa[0] + "." + sa[1]);
+                    return double.Parse(sa[0] + "." + sa[1].PadLeft(2, '0'), System.Globalization.CultureInfo.InvariantCulture);
                 }
                 return 0.0;
             }
@@ -763,7 +763,7 @@ namespace Avrdude
                     dVer = ShowFileVersion(sPath);
                     if (name == FTD2XX_DLL)
                     {
-                        if (dVer < 2.8)
+                        if (dVer < 2.08)
                         {
                             LogPuts("Update of a FTDI driver is needed.");
                             WarnPuts("==> http://www.ftdichip.com/Drivers/D2XX.htm");
@@ -772,7 +772,7 @@ namespace Avrdude
                     }
                     else if (name == LIBUSB0_DLL)
                     {
-                        if (dVer < 1.2)
+                        if (dVer < 1.02)
                         {
                             LogPuts("Update of a libusb-win32 is needed.");
                             WarnPuts("==> http://sourceforge.net/projects/libusb-win32/files/libusb-win32-releases/");

@@ -281,6 +281,7 @@ namespace Avrdude
                         }
                     }
                     cmd.WaitForExit();
+                    cmd.Close();
                     LogPuts("Reset Target AVR and FTDI BitBang mode.");
                     targetGo = false;
                     return true;
@@ -534,6 +535,7 @@ namespace Avrdude
                 #endregion
             }
             cmd1.WaitForExit();
+            cmd1.Close();
 
             if (checkAvrdudeError == true)
             {
@@ -878,6 +880,7 @@ namespace Avrdude
                     ProgressBar.Value = 0;
                     cmdStatus = 0;
                 }
+                cmd.Close();
             }
             catch
             {
@@ -1011,7 +1014,7 @@ namespace Avrdude
                             j = i;
                         }
                         msg.Append(string.Format("&FUSE{0}=", j));
-                        msg.Append(XmegaFuse[j]);
+                        msg.Append(XmegaFuse[i]);
                     }
                 }
                 if (0 < LockBitTextBox.Text.Length)

@@ -121,11 +121,11 @@ namespace Avrdude
             string dump_path = System.Environment.GetEnvironmentVariable("temp");
             dump_path = dump_path + @"\_avrdude_tmp.";
             File.Delete(dump_path);
-            StreamReader sr;
+            StreamReader sr = null;
             Stopwatch sw = new Stopwatch();
             StatusLinePuts(string.Format("-- Dump {0} section --", this.groupFlash.Text), Color.Green);
             sw.Start();
-            int rc = ExecCommand(string.Format("-U {0}:r:{1}:i", this.groupFlash.Text, dump_path), 100, false);
+            int rc = ExecCommand(string.Format("-U {0}:r:\"{1}\":i", this.groupFlash.Text, dump_path), 100, false);
             sw.Stop();
 
             if (rc == 0)
@@ -156,12 +156,14 @@ namespace Avrdude
                     }
                     dumped = true;
                 }
-                catch
+                catch (Exception ex)
                 {
+                    WarnPuts(ex.Message);
                     dumped = false;
                 }
                 finally
                 {
+                    if (sr != null) sr.Close();
                     File.Delete(dump_path);
                 }
             }
@@ -194,7 +196,7 @@ namespace Avrdude
                 return;
             }
             bool dumped = false;
-            StreamReader sr;
+            StreamReader sr = null;
             string dump_path = string.Format(@"{0}\{1}",
                                 System.Environment.GetEnvironmentVariable("temp"),
                                 AVRDUDE_TEMP_FILE_BASE);
@@ -234,12 +236,14 @@ namespace Avrdude
                     }
                     dumped = true;
                 }
-                catch
+                catch (Exception ex)
                 {
+                    WarnPuts(ex.Message);
                     dumped = false;
                 }
                 finally
                 {
+                    if (sr != null) sr.Close();
                     File.Delete(dump_path);
                 }
             }
@@ -356,7 +360,7 @@ namespace Avrdude
                                 this.currentProgrammer == "avrisp2")
                 {
                     portstr = " -P " + PortComboBox.SelectedItem.ToString();
-                    string str = "echo sck 4 | " + this.AvrdudeComboBox.Text + " -c " + this.currentProgrammer + portstr + " -p m88 -q -t -F";
+                    string str = "echo sck 4 | \"" + this.AvrdudeComboBox.Text + "\" -c " + this.currentProgrammer + portstr + " -p m88 -q -t -F";
                     Process cmdProcess;
                     ProcessStartInfo processStartInfo = new ProcessStartInfo();
                     cmdProcess = null;
@@ -560,6 +564,10 @@ namespace Avrdude
                 if (confpath.IndexOf(".config") < 0)
                 {
                     confpath = "\"" + confpath.Replace(".exe", ".conf") + "\"";
+                }
+                else
+                {
+                    confpath = "\"" + confpath + "\"";
                 }
             }
             LogFormatPuts("-- Edit [{0}] --", new object[] { confpath });

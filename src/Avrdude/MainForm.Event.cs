@@ -221,6 +221,7 @@ namespace Avrdude
 						LogPuts (AvrdudeComboBox.Text + " -v : Error was detected. Please check the setting.");
 						return (false);
 					}
+					process.Close ();
 				}
 				//  COM Port Refresh is performed only when starting (when AVRDUDE mode)
 				PortComboBoxUpdate ();
@@ -309,6 +310,7 @@ namespace Avrdude
 					}
 					return (false);
 				}
+				process.Close ();
 
 				ProgrammerComboBox.Sorted = true;
 				for (i = 0; i < ProgrammerComboBox.Items.Count; i++) {
@@ -368,6 +370,7 @@ namespace Avrdude
 					LogFormatPuts ("'avrdude -p ?' : {0:X8}", process.ExitCode);
 					return (false);
 				}
+				process.Close ();
 
 				if (DeviceComboBox.Items.Count > 0) {
 					DeviceComboBox.Items.Add ("_AVR_ (auto)");
@@ -473,6 +476,7 @@ namespace Avrdude
 						hWidth = newWidth;
 					}
 				}
+				g.Dispose();
 				cb.DropDownWidth = hWidth;
 			} catch (Exception) {
 				
@@ -984,6 +988,7 @@ namespace Avrdude
 			// The closing window is suspended because of "/k"
 			process = Process.Start (ps);
 			process.WaitForExit ();
+			process.Close ();
 		}
 	}
 }

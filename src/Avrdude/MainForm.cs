@@ -543,6 +543,8 @@ namespace Avrdude
 				currentComPort = DebugPortComboBox.SelectedItem.ToString();
 			}
             string[] ports = System.IO.Ports.SerialPort.GetPortNames();
+            DebugPortComboBox.BeginUpdate();
+            DebugPortComboBox.Items.Clear();
             if (ports.Length == 0)
 			{
 				groupTerminal.Enabled = false;
@@ -554,8 +556,6 @@ namespace Avrdude
 					groupTerminal.Enabled = false;
 				}
                 Array.Sort(ports, new StringComparer());
-                DebugPortComboBox.BeginUpdate();
-                DebugPortComboBox.Items.Clear();
                 foreach (string s in ports)
                 {
                     if (s.Length <= 0 || s.IndexOf("CNC") >= 0)

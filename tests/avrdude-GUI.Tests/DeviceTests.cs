@@ -194,6 +194,10 @@ namespace AvrdudeGui.Tests
 				mem.SelectedIndex = mem.Items.IndexOf("boot");
 				h.Call("MemSel_Changed", mem, EventArgs.Empty);
 				Assert.Equal("boot", h.Get<GroupBox>("groupFlash").Text);
+
+				h.Get<CheckBox>("VerboseCheck").Checked = true;
+				try { h.Click("FviewButton"); } catch (Exception) { } // no URL handler on this Mono
+				Assert.Contains("chip=atxmega32a4&FUSE0=FF&FUSE1=AA&FUSE2=FF&FUSE3=F7&FUSE4=FF&LOCKBIT=FF", h.Log);
 			}
 		}
 

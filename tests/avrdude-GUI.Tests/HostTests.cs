@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using Microsoft.Win32;
 using Xunit;
@@ -12,6 +13,9 @@ namespace AvrdudeGui.Tests
 	public class HostTests
 	{
 		static void Menu1(Harness h, string text) { h.Call("menu1_Click", new ToolStripMenuItem(text), EventArgs.Empty); }
+
+		[DllImport("libc")] static extern int setfsuid(int uid);
+		[DllImport("libc")] static extern int chmod(string path, int mode);
 
 		[Fact]
 		public void BatJobRunsThroughTheCommandPromptAndWritesTheChip()
@@ -98,15 +102,27 @@ namespace AvrdudeGui.Tests
 			File.WriteAllText(Path.Combine(plain, "sketch.cpp.eep"), ":0100000055AA\r\n:00000001FF\r\n");
 			System.Diagnostics.Process.Start("mv", "\"" + plain + "\" \"" + build + "\"").WaitForExit();
 			System.Diagnostics.Process.Start("ln", "-s \"" + build + "\" \"" + plain + "\"").WaitForExit();
+			// A folder of the temp folder that the user can't read (root reads all, so this thread
+			// looks at files as nobody while it searches).
+			string locked = Path.Combine(Path.GetTempPath(), "locked" + id);
+			Directory.CreateDirectory(locked);
+			chmod(locked, 0);
 			try
 			{
 				using (var h = new Harness())
 				{
-					h.Click("FindHexButton");
+					setfsuid(65534);
+					try
+					{
+						h.Click("FindHexButton");
+						Menu1(h, "5-2) Deletion file (Temp Folder)");
+					}
+					finally
+					{
+						setfsuid(0);
+					}
 					Assert.Equal(build + "/sketch.cpp.hex", h.Form.FlashFileComboBox.Text);
 					Assert.Equal(build + "/sketch.cpp.eep", h.Form.EEPROMFileComboBox.Text);
-
-					Menu1(h, "5-2) Deletion file (Temp Folder)");
 					Assert.Contains("= " + build.Substring(Path.GetTempPath().Length) + "/sketch.cpp.hex", h.Log);
 					Menu1(h, "5-3) Temp Folder CleanUp");
 					Assert.Contains("Delete files  = 2", h.Log);
@@ -115,7 +131,7 @@ namespace AvrdudeGui.Tests
 			}
 			finally
 			{
-				System.Diagnostics.Process.Start("rm", "-rf \"" + build + "\" \"" + plain + "\"").WaitForExit();
+				System.Diagnostics.Process.Start("rm", "-rf \"" + build + "\" \"" + plain + "\" \"" + locked + "\"").WaitForExit();
 			}
 		}
 

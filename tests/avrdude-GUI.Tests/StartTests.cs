@@ -51,6 +51,9 @@ namespace AvrdudeGui.Tests
 				Assert.Equal("ATmega88 (m88)", h.Form.DeviceComboBox.Text);
 				Assert.Equal("E2", h.Form.fuse0Box.Text);
 				Assert.Equal("3C", h.Form.LockBitTextBox.Text);
+				Clipboard.SetText("http://fuse-calcs.example/fusecalc/avr_fuse.php");
+				h.Menu("SetfuseInfoMenuItem");
+				Assert.Equal("", h.Form.LockBitTextBox.Text);
 
 				h.Form.LogPuts("日本");
 				var log = h.Get<TextBox>("LogTextBox");
