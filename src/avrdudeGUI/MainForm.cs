@@ -111,7 +111,7 @@ namespace avrdudeGUI
         /// to empty at the start of every detection. The fuse writer reads it to choose the
         /// single-fuse form.
         /// </summary>
-        private string auto_detect_device;
+        private string auto_detect_device = "";
         /// <summary>
         /// Window title built in the constructor from the product version. SetProjectTitle puts the
         /// current flash file's project name in front of it.
@@ -1136,7 +1136,7 @@ namespace avrdudeGUI
        	  adj += hidspx_adj;
             }
         }
-        else {
+        else if ( LFuseTextBox.Text.Length > 0 ) {
 
 	 	// The lookup uses the part found by the last detection. When that is empty, fuse_counts
 	 	// falls back to the device box.
@@ -1720,8 +1720,7 @@ namespace avrdudeGUI
         }
 
         //指定されたディレクトリのすべてのファイル
-        string[] files = System.IO.Directory.GetFiles(env_dir,
-            "*.*",System.IO.SearchOption.AllDirectories);
+        string[] files = Avrdude.MainForm.GetReadableEntries(env_dir, false);
 
         int j = 0;
         for( int i=0; i<files.Length; i++ )
@@ -1801,8 +1800,7 @@ namespace avrdudeGUI
         }
 
         // 指定されたディレクトリのすべてのファイル
-        string[] files = System.IO.Directory.GetFiles(folderName,
-            "*.*",System.IO.SearchOption.AllDirectories);
+        string[] files = Avrdude.MainForm.GetReadableEntries(folderName, false);
 
         n_file = n_folder = 0;
 
@@ -1851,8 +1849,7 @@ namespace avrdudeGUI
 
         // 指定されたディレクトリ以下のすべての階層のディレクトリ
 
-        string[] dirs = System.IO.Directory.GetDirectories(folderName, "*",
-        	System.IO.SearchOption.AllDirectories);
+        string[] dirs = Avrdude.MainForm.GetReadableEntries(folderName, true);
 	 // Sorting puts a parent before its subfolders because the parent path is a prefix of theirs,
 	 // so the reverse loop visits children first. A child removed early leaves its parent empty in
 	 // time for the parent's own check in the same pass.
@@ -2705,13 +2702,12 @@ namespace avrdudeGUI
             DebugBox.Checked = Properties.Settings.Default.DisplayWindow;
             CommandLineOptionTextBox.Text = Properties.Settings.Default.CommandLineOption;
 
-            log_puts(startup_title);
-
             this.Text = "avrdude-GUI [DORRAREL Ver ";
             this.Text += System.Windows.Forms.Application.ProductVersion;
             this.Text = this.Text.Substring( 0, this.Text.LastIndexOf('.') );
             this.Text += "]";
             startup_title = this.Text;
+            log_puts(startup_title);
 
             // Each command-line argument is made absolute and routed by SetFileSpec; empty
             // arguments are skipped. The saved flash and EEPROM paths are restored only when no
@@ -3524,8 +3520,8 @@ namespace avrdudeGUI
 
                     if (args[6] != "--")
                     {
-                        int.Parse(args[5], System.Globalization.NumberStyles.HexNumber);
-                        int.Parse(args[6], System.Globalization.NumberStyles.HexNumber);
+                        int.TryParse(args[5], System.Globalization.NumberStyles.HexNumber, null, out _);
+                        int.TryParse(args[6], System.Globalization.NumberStyles.HexNumber, null, out _);
                     }
 
                     if (args[7] != "--")
@@ -3760,7 +3756,7 @@ namespace avrdudeGUI
 
                 string cmd;
 		        
-                // '...:r:C:\Temp\_avrdude_tmp.:i' is echoed as '...:r:-:i'.
+                // '...:r:"C:\Temp\_avrdude_tmp.":i' is echoed as '...:r:"-":i'.
                 cmd = "> " + Path.GetFileNameWithoutExtension( psi.FileName ) + " " + psi.Arguments;
 			 cmd = cmd.Replace( psi.WorkingDirectory + @"\_avrdude_tmp.", "-" );
 	           cmd = cmd.Replace( AVRDUDE_TEMP_FILE_BASE, "" );
@@ -3836,8 +3832,9 @@ namespace avrdudeGUI
                     ret = 0;
                 }
         }
-        catch
+        catch (Exception ex)
         {
+            warn_puts(ex.Message);
             ProgressBar.Value = 0;
             ret = (int)Error_Type.RC_FAIL;
         }
@@ -4058,7 +4055,7 @@ namespace avrdudeGUI
 
         File.Delete(cmd);
 
-        int rc = ExecCommand("-U flash:r:" + cmd + ":i",100,false);
+        int rc = ExecCommand("-U flash:r:\"" + cmd + "\":i",100,false);
 
         if( rc == 0)
         {
@@ -4138,7 +4135,7 @@ namespace avrdudeGUI
 
       File.Delete( cmd );
 
-        int rc = ExecCommand("-U eeprom:r:" + cmd + ":i",100,false);
+        int rc = ExecCommand("-U eeprom:r:\"" + cmd + "\":i",100,false);
 
         if( rc == 0)
         {
@@ -4299,8 +4296,8 @@ namespace avrdudeGUI
         		case AVRISPMK2:
         		case "avrisp2":
         		     string comarg = " -P " + PortComboBox.SelectedItem.ToString();
-        		     string echostrs = "echo sck 4 | "
-                      + AvrdudeTextBox.Text + " -c "+ current_programmer + comarg
+        		     string echostrs = "echo sck 4 | \""
+                      + AvrdudeTextBox.Text + "\" -c "+ current_programmer + comarg
                       + " -p m88 -q -t -F";
 
         		     Process proc = null;
@@ -4557,7 +4554,7 @@ namespace avrdudeGUI
 
 	    // Kept by text because the rebuild clears the list. A port that has vanished leaves
 	    // whatever PortComboBoxUpdate selected.
-	    string PortNo = PortComboBox.SelectedItem.ToString();
+	    string PortNo = Convert.ToString(PortComboBox.SelectedItem);
 
 	    PortComboBoxUpdate();
 
