@@ -1702,10 +1702,10 @@ namespace avrdudeGUI
     }
 
     /// <summary>
-    /// Searches the whole temp folder recursively for build output: paths containing '\build' plus
-    /// 'cpp.eep' or 'cpp.hex', larger than 13 bytes. Each match overwrites its box, so the last
-    /// match in the order GetFiles returns wins. The scan stops after 10 matches in total. With no
-    /// match, the title is refreshed and a warning is logged.
+    /// Searches the temp folder recursively, past folders it cannot read, for build output: paths
+    /// containing '\build' plus 'cpp.eep' or 'cpp.hex', larger than 13 bytes. Each match overwrites
+    /// its box, so the last match in the order the search returns wins. The scan stops after 10
+    /// matches in total. With no match, the title is refreshed and a warning is logged.
     /// </summary>
     void FindHexButton_Click(object sender, EventArgs e)
     {
