@@ -874,8 +874,9 @@ namespace Avrdude
         internal static string[] GetReadableEntries(string folderName, bool directories) {
             var entries = new List<string>();
             try {
-                entries.AddRange(directories ? Directory.GetDirectories(folderName) : Directory.GetFiles(folderName));
-                foreach (string sub in Directory.GetDirectories(folderName)) {
+                string[] subs = Directory.GetDirectories(folderName);
+                entries.AddRange(directories ? subs : Directory.GetFiles(folderName));
+                foreach (string sub in subs) {
                     entries.AddRange(GetReadableEntries(sub, directories));
                 }
             } catch (UnauthorizedAccessException) {
