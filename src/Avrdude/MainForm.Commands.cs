@@ -189,10 +189,10 @@ namespace Avrdude
             {
                 switch (currentProgrammer)
                 {
-                    case "flip2":
+                    case FLIP2:
                         break;
-                    case "picspx":
-                    case "hidspx":
+                    case PICSPX:
+                    case HIDSPX:
                         stat = ReadFuseSpxCmd();
                         break;
                     default:
@@ -318,10 +318,10 @@ namespace Avrdude
             #region "HIDspx support"
             if (IsFtbbWriter(ProgrammerComboBox.SelectedItem.ToString()))
             {
-                args = Regex.Replace(args, @"-B(\s+|)\d+", @" -B 4800");
+                args = Regex.Replace(args, @"-B(\s+|)\d+", " " + FT_FUSE_OPT);
                 if (args.IndexOf("-B") < 0)
                 {
-                    args += @" -B 4800";
+                    args += " " + FT_FUSE_OPT;
                 }
             }
             #endregion
@@ -756,25 +756,25 @@ namespace Avrdude
             {
                 WarnPuts("Select avrdude.exe File.");
                 AvrdudeButton.Focus();
-                return 6;
+                return (int)ErrorType.RC_OPT_ERR;
             }
             if (File.Exists(AvrdudeComboBox.Text) == false)
             {
                 WarnPuts(string.Format("{0} isn't found.", AvrdudeComboBox.Text));
                 AvrdudeButton.Focus();
-                return 6;
+                return (int)ErrorType.RC_OPT_ERR;
             }
             if (ProgrammerComboBox.SelectedIndex < 0)
             {
                 WarnPuts("Select Programmer type.");
                 ProgrammerComboBox.Focus();
-                return 6;
+                return (int)ErrorType.RC_OPT_ERR;
             }
             if (DeviceComboBox.SelectedIndex < 0)
             {
                 WarnPuts("Select Device, Please [Device Read] button click.");
                 DeviceComboBox.Focus();
-                return 6;
+                return (int)ErrorType.RC_OPT_ERR;
             }
             Cursor.Current = Cursors.WaitCursor;
             int cmdStatus;
@@ -806,11 +806,11 @@ namespace Avrdude
                 {
                     if ((0 < psInfo.Arguments.IndexOf("fuse:")) || (0 < psInfo.Arguments.IndexOf("lock:")))
                     {
-                        psInfo.Arguments = Regex.Replace(psInfo.Arguments, @"-B(\s+|)\d+", @" -B 4800");
+                        psInfo.Arguments = Regex.Replace(psInfo.Arguments, @"-B(\s+|)\d+", " " + FT_FUSE_OPT);
                     }
                     if (psInfo.Arguments.IndexOf("-B") < 0)
                     {
-                        psInfo.Arguments += @" -B 4800";
+                        psInfo.Arguments += " " + FT_FUSE_OPT;
                     }
                 }
                 #endregion
@@ -885,7 +885,7 @@ namespace Avrdude
             catch
             {
                 ProgressBar.Value = 0;
-                cmdStatus = 1;
+                cmdStatus = (int)ErrorType.RC_FAIL;
             }
 
             Cursor.Current = Cursors.Default;
@@ -1098,7 +1098,7 @@ namespace Avrdude
             if (File.Exists(AvrdudeComboBox.Text) == true)
             {
                 string webPath = "file://" + Path.GetDirectoryName(AvrdudeComboBox.Text) + @"\" +
-                                             @"avrdude-html\avrdude.html";
+                                             AVRDUDE_HTML;
                 try
                 {
                     LogPuts("start " + webPath);

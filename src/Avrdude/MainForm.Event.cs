@@ -19,15 +19,15 @@ namespace Avrdude
 		private void LogPutErrorCode (int code)
 		{
 			switch (code) {
-				case 1:
+				case (int)ErrorType.RC_FAIL:
 					if (VerboseMode ()) LogFormatPuts ("Return code = {0:X8}", code);
 					break;
 
-				case 3:
+				case (int)ErrorType.RC_INIT:
 					LogPuts ("Programmer initialization failed. Check bit rate.");
 					break;
 
-				case 6:
+				case (int)ErrorType.RC_OPT_ERR:
 					LogPuts ("Check Options.");
 					break;
 					
@@ -175,10 +175,10 @@ namespace Avrdude
 		/// Reads the supported programmers and devices from avrdude.
 		/// </summary>
 		/// <param name="mode">
-		/// value 1 or 3 checks the avrdude EXE File with "-v" first.
-		/// value 3 keeps the programmer list until it is reloaded.
+		/// Verbose or Reload checks the avrdude EXE File with "-v" first.
+		/// Reload keeps the programmer list until it is reloaded.
 		/// </param>
-		private bool AvrdudeInfo (int mode)
+		private bool AvrdudeInfo (infoMode mode)
 		{
 			int i;
 			string text;
@@ -187,7 +187,7 @@ namespace Avrdude
 			int skipCount, outputCount;
 
 			try {
-				if (mode == 1 || mode == 3) {
+				if (mode == infoMode.Verbose || mode == infoMode.Reload) {
 					if (AvrdudeComboBox.Text.Length == 0) {
 						WarnPuts ("Please set the path name of avrdude EXE File.");
 						return (false);
@@ -203,7 +203,7 @@ namespace Avrdude
 						WarnPuts (AvrdudeComboBox.Text + " ... error.");
 						return (false);
 					}
-					if (mode != 3) {
+					if (mode != infoMode.Reload) {
 						ProgrammerComboBox.Items.Clear ();
 					}
 
@@ -741,7 +741,7 @@ namespace Avrdude
 							PortComboBox.SelectedIndex = 0;
 						}
 						if (CommandLineOptionTextBox.Text.IndexOf ("-B") < 0) {
-							CommandLineOptionTextBox.Text += " -B 19200";
+							CommandLineOptionTextBox.Text += " " + FT_DEFAULT_OPT;
 						}
 					} else {
 						if (PortComboBox.Text.Length > 0) {
@@ -908,7 +908,7 @@ namespace Avrdude
 			OpenFileDialog.ShowDialog();
 			if (OpenFileDialog.FileName.Length > 0) {
 				AvrdudeComboBox.Text = OpenFileDialog.FileName;
-				AvrdudeInfo(2);
+				AvrdudeInfo(infoMode.Quiet);
 			}
 		}
 

@@ -119,7 +119,7 @@ namespace Avrdude
             LogCompaction(LOG_SIZE_OK);
             bool dumped = false;
             string dump_path = System.Environment.GetEnvironmentVariable("temp");
-            dump_path = dump_path + @"\_avrdude_tmp.";
+            dump_path = dump_path + @"\" + AVRDUDE_TEMP_FILE_BASE;
             File.Delete(dump_path);
             StreamReader sr = null;
             Stopwatch sw = new Stopwatch();

@@ -723,7 +723,7 @@ namespace Avrdude
             try
             {
                 psi = new ProcessStartInfo();
-                psi.FileName = "srec_info.exe";
+                psi.FileName = SREC_INFO;
                 psi.RedirectStandardOutput = true;
                 psi.CreateNoWindow = true;
                 psi.UseShellExecute = false;
@@ -768,7 +768,7 @@ namespace Avrdude
             try
             {
                 psi = new ProcessStartInfo();
-                psi.FileName = "srec_cat.exe";
+                psi.FileName = SREC_CAT;
                 psi.RedirectStandardOutput = true;
                 psi.CreateNoWindow = true;
                 psi.UseShellExecute = false;

@@ -334,7 +334,7 @@ namespace Avrdude
             {
                 // _orig.exe があるか?
                 avrdude_orig_file = Path.GetDirectoryName(avrdudePath)
-                                    + "\\avrdude_orig.exe";
+                                    + "\\" + AVRDUDE_ORIG;
                 if (File.Exists(avrdude_orig_file))
                 {
                     SetFileSpec(avrdude_orig_file);      // avrdude_orig.exe
@@ -346,7 +346,7 @@ namespace Avrdude
             // program-version ＆ partno - 情報の取得.
             if (AvrdudeComboBox.Text.Length > 0)
             {
-                AvrdudeInfo(1);
+                AvrdudeInfo(infoMode.Verbose);
             }
 
             // デバッグ・メッセージ(*,window) の表示状態を記録から反映.
@@ -572,7 +572,7 @@ namespace Avrdude
                     // Windows Vista / Server 2008
                     if (os.Version.Minor == 0)
                     {
-                        if (osVersionInfo.wProductType == 1)
+                        if (osVersionInfo.wProductType == VER_NT_WORKSTATION)
                             sOSVersion += "Windows Vista";
                         else
                             sOSVersion += "Windows Server 2008";
@@ -580,7 +580,7 @@ namespace Avrdude
                     // Windows 7 / Server 2008 R2
                     else if (os.Version.Minor == 1)
                     {
-                        if (osVersionInfo.wProductType == 1)
+                        if (osVersionInfo.wProductType == VER_NT_WORKSTATION)
                             sOSVersion += "Windows 7";
                         else
                             sOSVersion += "Windows Server 2008 R2";
@@ -603,7 +603,7 @@ namespace Avrdude
                         {
                             sOSVersion += "Windows Home Server";
                         }
-                        else if (osVersionInfo.wProductType == 1 &&
+                        else if (osVersionInfo.wProductType == VER_NT_WORKSTATION &&
                             IntPtr.Size == 8)
                         {
                             sOSVersion += "Windows XP Professional x64 Edition";

@@ -33,7 +33,7 @@ namespace Avrdude
             {
                 // Start process
                 psInfo = new ProcessStartInfo();
-                psInfo.FileName = "usbtool.exe";
+                psInfo.FileName = USBTOOL;
                 psInfo.RedirectStandardOutput = true;
                 psInfo.CreateNoWindow = true;
                 psInfo.UseShellExecute = false;
@@ -333,7 +333,7 @@ namespace Avrdude
                     try
                     {
                         val = Convert.ToInt16(word[i].Substring(5), 16);
-                        if (word[i].Substring(5).Length == 2 && val < VER_SUITE_SINGLEUSERTS)
+                        if (word[i].Substring(5).Length == 2 && val < 256)
                         {
                             if (fuse0Box.Text == word[i].Substring(5).ToUpper())
                             {
@@ -361,7 +361,7 @@ namespace Avrdude
                     try
                     {
                         val = Convert.ToInt16(word[i].Substring(5), 16);
-                        if (word[i].Substring(5).Length == 2 && val < VER_SUITE_SINGLEUSERTS)
+                        if (word[i].Substring(5).Length == 2 && val < 256)
                         {
                             if (fuse1Box.Text == word[i].Substring(5).ToUpper())
                             {
@@ -389,7 +389,7 @@ namespace Avrdude
                     try
                     {
                         val = Convert.ToInt16(word[i].Substring(5), 16);
-                        if (word[i].Substring(5).Length == 2 && val < VER_SUITE_SINGLEUSERTS)
+                        if (word[i].Substring(5).Length == 2 && val < 256)
                         {
                             if (fuse2Box.Text == word[i].Substring(5).ToUpper())
                             {
@@ -417,7 +417,7 @@ namespace Avrdude
                     try
                     {
                         val = Convert.ToInt16(word[i].Substring(4), 16);
-                        if (word[i].Substring(4).Length == 2 && val < VER_SUITE_SINGLEUSERTS)
+                        if (word[i].Substring(4).Length == 2 && val < 256)
                         {
                             if (LockBitTextBox.Text == word[i].Substring(4).ToUpper())
                             {
@@ -591,7 +591,7 @@ namespace Avrdude
         private void BatJobExec(Boolean fout)
         {
             string options;
-            StringBuilder batfile = new StringBuilder(VER_SUITE_BLADE);
+            StringBuilder batfile = new StringBuilder(1024);
 
             if (CheckSettings() == false) return;
             if (DeviceComboBox.Text.IndexOf("(auto)") > 0)
@@ -712,7 +712,7 @@ namespace Avrdude
             // foutが指定されていると、batを作成し実行後
             Boolean oldVerbose = VerboseCheck.Checked;
             VerboseCheck.Checked = true;
-            string myfile = Environment.GetEnvironmentVariable("temp") + "\\_avrdude_tmp.BAT";
+            string myfile = Environment.GetEnvironmentVariable("temp") + "\\" + AVRDUDE_TEMP_FILE_BASE + "BAT";
             using (StreamWriter objSW = new StreamWriter(myfile, false, System.Text.Encoding.GetEncoding("shift_jis")))
             {
                 objSW.Write(batfile.ToString());
@@ -994,7 +994,7 @@ namespace Avrdude
                         ReloadConf();
                         break;
                     case "5-6": // Log Compaction
-                        LogCompaction(VER_SUITE_BLADE);
+                        LogCompaction(1024);
                         break;
                     case "9-1":
                         FviewButton_Click(sender, e);

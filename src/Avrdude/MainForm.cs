@@ -686,7 +686,7 @@ namespace Avrdude
 				return;
 			}
 			LogFormatPuts("-- ReloadConf '{0}' --", current_programmer);
-			if (AvrdudeInfo(3))
+			if (AvrdudeInfo(infoMode.Reload))
 			{
 				#region ProgrammerComboBox
 				for (int i = 0; i < ProgrammerComboBox.Items.Count; i++)

@@ -325,7 +325,7 @@ namespace avrdudeGUI
             // Reload mode reruns the version check and refills both lists. The saved programmer is
             // then re-selected by exact text, and both port lists are rebuilt with logging on.
             log_puts("=== Reload avrdude.conf ===");
-            AvrdudeInfo(3);
+            AvrdudeInfo((int)Info_mode.Reload);
 
             for (int i = 0; i < ProgrammerComboBox.Items.Count; i++)
             {
@@ -974,7 +974,7 @@ namespace avrdudeGUI
 		if (OpenFileDialog.FileName.Length > 0)
 		{
 			AvrdudeTextBox.Text = OpenFileDialog.FileName;
-			AvrdudeInfo(2);
+			AvrdudeInfo((int)Info_mode.Quiet);
 		}
 	}
 
@@ -2696,7 +2696,7 @@ namespace avrdudeGUI
             // are read.
             if ( AvrdudeTextBox.Text.Length > 0 )
             {
-                 AvrdudeInfo(1);
+                 AvrdudeInfo((int)Info_mode.Verbose);
             }
 
             DebugBox.Checked = Properties.Settings.Default.DisplayWindow;
@@ -3455,7 +3455,7 @@ namespace avrdudeGUI
 		HFuseTextBox.Text = "";
 		LFuseTextBox.Text = "";
 		EFuseTextBox.Text = "";
-		fname = Environment.GetEnvironmentVariable("temp") + @"\_avrdude_tmp.";
+		fname = Environment.GetEnvironmentVariable("temp") + @"\" + AVRDUDE_TEMP_FILE_BASE;
 
         try
         {
@@ -3758,7 +3758,7 @@ namespace avrdudeGUI
 		        
                 // '...:r:"C:\Temp\_avrdude_tmp.":i' is echoed as '...:r:"-":i'.
                 cmd = "> " + Path.GetFileNameWithoutExtension( psi.FileName ) + " " + psi.Arguments;
-			 cmd = cmd.Replace( psi.WorkingDirectory + @"\_avrdude_tmp.", "-" );
+			 cmd = cmd.Replace( psi.WorkingDirectory + @"\" + AVRDUDE_TEMP_FILE_BASE, "-" );
 	           cmd = cmd.Replace( AVRDUDE_TEMP_FILE_BASE, "" );
 	           cmd = cmd.Replace( "  -", " -" );
                 cmd_echo( cmd );
@@ -4051,7 +4051,7 @@ namespace avrdudeGUI
         }
 
         bool ret = false;
-        string cmd = Environment.GetEnvironmentVariable("temp") + @"\_avrdude_tmp.";
+        string cmd = Environment.GetEnvironmentVariable("temp") + @"\" + AVRDUDE_TEMP_FILE_BASE;
 
         File.Delete(cmd);
 
@@ -4119,8 +4119,7 @@ namespace avrdudeGUI
     }
 
     /// <summary>
-    /// Same as the flash dump, for EEPROM. This one builds the temp path from
-    /// AVRDUDE_TEMP_FILE_BASE, which gives the same file name.
+    /// Same as the flash dump, for EEPROM.
     /// </summary>
     private void EEPROMdumpButtom_Click(object sender, EventArgs e)
     {
