@@ -84,7 +84,6 @@ namespace Avrdude
                 }
             }
             StringBuilder args = new StringBuilder(128);
-            args.Length = 0;
 
 
             if (CommandLineOptionTextBox.Text.IndexOf("-c") < 0)
@@ -123,14 +122,13 @@ namespace Avrdude
             string baseName = Path.GetFileName(AvrdudeComboBox.Text);
             string dirName = Path.GetDirectoryName(AvrdudeComboBox.Text);
 
-            dirName = MainForm.GetShortPath(dirName);
+            dirName = GetShortPath(dirName);
             if (0 < baseName.LastIndexOf("_orig.exe"))
             {
                 baseName = baseName.Replace("_orig.exe", ".exe");
             }
 
-            string fileName = Path.Combine(dirName, baseName);
-            return fileName;
+            return Path.Combine(dirName, baseName);
         }
 
         private string GetAvrdudeOrig()
@@ -138,14 +136,13 @@ namespace Avrdude
             string baseName = Path.GetFileName(AvrdudeComboBox.Text);
             string dirName = Path.GetDirectoryName(AvrdudeComboBox.Text);
 
-            dirName = MainForm.GetShortPath(dirName);
+            dirName = GetShortPath(dirName);
             if (0 != baseName.CompareTo(AVRDUDE_ORIG))
             {
                 baseName = AVRDUDE_ORIG;
             }
 
-            string fileName = Path.Combine(dirName, baseName);
-            return fileName;
+            return Path.Combine(dirName, baseName);
         }
 
         private bool CheckAvrdudeExe()
@@ -373,7 +370,7 @@ namespace Avrdude
                         break;
                     }
 
-                    char[] del = { (' ') };
+                    char[] del = { ' ' };
                     for (int i = 0; i < 6; i++)
                     {
                         XmegaFuse[i] = string.Empty;
@@ -519,8 +516,7 @@ namespace Avrdude
                 }
 
                 #region "find avrdude failed"
-                string[] errMsg = avrdude_error_msgs;
-                foreach (string str in errMsg)
+                foreach (string str in avrdude_error_msgs)
                 {
                     if ((0 < line.Length) && (0 <= line.ToLower().IndexOf(str)))
                     {
@@ -604,7 +600,7 @@ namespace Avrdude
                 stopWatch.Stop();
                 if ((0 == status) && File.Exists(tempPath))
                 {
-                    char[] del = { (' '), (':') };
+                    char[] del = { ' ', ':' };
 
                     StreamReader fs = new StreamReader(tempPath);
                     string s = fs.ReadLine();
@@ -789,7 +785,7 @@ namespace Avrdude
                 {
                     string baseName = Path.GetFileName(AvrdudeComboBox.Text);
                     string dirName = Path.GetDirectoryName(AvrdudeComboBox.Text);
-                    dirName = MainForm.GetShortPath(dirName);
+                    dirName = GetShortPath(dirName);
                     psInfo.FileName = Path.Combine(dirName, baseName);
 
                 }
@@ -918,7 +914,6 @@ namespace Avrdude
                 LogPuts("FUSE Read function (Skip).");
             }
 
-            msg.Length = 0;
             if (fuse0Box.Text.Length > 0)
             {
                 if (string.IsNullOrEmpty(fuse1Box.Text))
@@ -991,7 +986,6 @@ namespace Avrdude
                 LogPuts("FUSE Read function (Skip).");
             }
 
-            msg.Length = 0;
             if (MCU_type == MCU.PDI)
             {
                 msg.Append("http://www.fuseview.example/fusecalc/fusecalc.php?chip=");
@@ -1002,7 +996,7 @@ namespace Avrdude
                     {
                         continue;
                     }
-                    if (!string.IsNullOrEmpty(XmegaFuse[i]) && (i != 3))
+                    if (!string.IsNullOrEmpty(XmegaFuse[i]))
                     {
                         int j;
                         if (3 < i)

@@ -469,7 +469,7 @@ namespace Avrdude
 					(cb.Items.Count > cb.MaxDropDownItems)
 					? SystemInformation.VerticalScrollBarWidth : 0);
 
-				foreach (string s in ((ComboBox)sender).Items) {
+				foreach (string s in cb.Items) {
 					if (s == null) continue;
 					int newWidth = (int)(g.MeasureString(s.Trim(), font).Width) + vertScrollBarWidth;
 					if (hWidth < newWidth) {
@@ -855,8 +855,8 @@ namespace Avrdude
 				SetMemSectionItems();
 
 				if (ProgrammerComboBox.Text.Length > 0) {
-					int start = ProgrammerComboBox.Text.ToString().IndexOf("{");
-					int last = ProgrammerComboBox.Text.ToString().IndexOf("}");
+					int start = ProgrammerComboBox.Text.IndexOf("{");
+					int last = ProgrammerComboBox.Text.IndexOf("}");
 					if (start != 0 && last != 0 && last > start) {
 						// Exclude character strings other than options
 						userOpt = ProgrammerComboBox.Text.Substring(start + 1, last - start - 1);
@@ -880,7 +880,7 @@ namespace Avrdude
 				return;
 			}
 
-			if (MCU_type != MainForm.MCU.Default) {
+			if (MCU_type != MCU.Default) {
 				Change_MCUtype(MCU.Default);
 			}
 

@@ -29,8 +29,6 @@ namespace Avrdude
             StringBuilder strFlash = new StringBuilder(256);
             StringBuilder strAscii = new StringBuilder(256);
             k = 0;
-            strFlash.Length = 0;
-            strAscii.Length = 0;
             n = Convert.ToInt32(intel_hex.Substring(1, 2), 16);
             j = Convert.ToInt32(intel_hex.Substring(3, 4), 16);
             t = Convert.ToInt32(intel_hex.Substring(7, 2), 16);
@@ -57,8 +55,7 @@ namespace Avrdude
                 }
                 if (ff_cnt == n)
                 {
-                    strFlash.Append(string.Empty);
-                    return strFlash.ToString();
+                    return String.Empty;
                 }
             }
 
@@ -174,11 +171,11 @@ namespace Avrdude
 
             if (dumped == true)
             {
-                LogFormatPuts("HEX dump of {0} (OK), {1}", new object[] { this.groupFlash.Text, sw.Elapsed.ToString().Substring(0, 11) });
+                LogFormatPuts("HEX dump of {0} (OK), {1}", this.groupFlash.Text, sw.Elapsed.ToString().Substring(0, 11));
             }
             else
             {
-                LogFormatPuts("HEX dump of {0} (NG), {1}", new object[] { this.groupFlash.Text, sw.Elapsed.ToString().Substring(0, 11) });
+                LogFormatPuts("HEX dump of {0} (NG), {1}", this.groupFlash.Text, sw.Elapsed.ToString().Substring(0, 11));
                 LogPutErrorCode(rc);
             }
         }
@@ -254,11 +251,11 @@ namespace Avrdude
 
             if (dumped == true)
             {
-                LogFormatPuts("HEX dump of EEPROM (OK), {0}", new object[] { sw.Elapsed.ToString().Substring(0, 11) });
+                LogFormatPuts("HEX dump of EEPROM (OK), {0}", sw.Elapsed.ToString().Substring(0, 11));
             }
             else
             {
-                LogFormatPuts("HEX dump of EEPROM (NG), {0}", new object[] { sw.Elapsed.ToString().Substring(0, 11) });
+                LogFormatPuts("HEX dump of EEPROM (NG), {0}", sw.Elapsed.ToString().Substring(0, 11));
                 LogPutErrorCode(rc);
             }
         }
@@ -334,8 +331,8 @@ namespace Avrdude
             WriteBothButton.ForeColor = saveForeColor;
             sw.Stop();
             LogFormatPuts("-- Wrote to {0} and EEPROM, {1} --",
-                new object[] { this.groupFlash.Text,
-                               sw.Elapsed.ToString().Substring(0, 11)});
+                this.groupFlash.Text,
+                sw.Elapsed.ToString().Substring(0, 11));
             Application.DoEvents();
             WriteBothButton.Enabled = true;
         }
@@ -363,7 +360,6 @@ namespace Avrdude
                     string str = "echo sck 4 | \"" + this.AvrdudeComboBox.Text + "\" -c " + this.currentProgrammer + portstr + " -p m88 -q -t -F";
                     Process cmdProcess;
                     ProcessStartInfo processStartInfo = new ProcessStartInfo();
-                    cmdProcess = null;
                     processStartInfo.CreateNoWindow = true;
                     processStartInfo.FileName = Environment.GetEnvironmentVariable("ComSpec");
                     processStartInfo.Arguments = " /C \"" + str + "\"";
@@ -570,7 +566,7 @@ namespace Avrdude
                     confpath = "\"" + confpath + "\"";
                 }
             }
-            LogFormatPuts("-- Edit [{0}] --", new object[] { confpath });
+            LogFormatPuts("-- Edit [{0}] --", confpath);
             MainFormEnable(false);
             Thread.Sleep(200);
             editProcess = Process.Start(confEditorExe, confpath);

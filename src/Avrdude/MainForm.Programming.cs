@@ -795,10 +795,9 @@ namespace Avrdude
             // プロセスが終了するまで待機します。
             p.WaitForExit();
             LogPuts(sb.ToString());
-            sb.Length = 0;      // clear
 
             p.Close();
-            LogPuts("-- srec_cat success. --");;
+            LogPuts("-- srec_cat success. --");
         }
 
         // -------------------------------------------
@@ -837,9 +836,7 @@ namespace Avrdude
                 if (files[i].IndexOf("\\build") >= 0) {
                     if (files[i].LastIndexOf("cpp.eep") >= 0) {
                         // 0バイトのファイルは書き込みを阻害する。 v1.1.5
-                        FileInfo f = new FileInfo(files[i]);
-                        long x = f.Length;
-                        if (x > 13) {
+                        if (new FileInfo(files[i]).Length > 13) {
                             EEPROMFileComboBox.Text = files[i];
                             SetFileSpec(files[i]);
                             LogPuts("EEP = " + Path.GetFileName(files[i]));
@@ -847,9 +844,7 @@ namespace Avrdude
                         }
                     } else if (files[i].LastIndexOf("cpp.hex") >= 0) {
                         // 0バイトのファイルはフラッシング失敗する。 v1.1.5
-                        FileInfo f = new FileInfo(files[i]);
-                        long x = f.Length;
-                        if (x > 13) {
+                        if (new FileInfo(files[i]).Length > 13) {
                             FlashFileComboBox.Text = files[i];
                             SetFileSpec(files[i]);
                             LogPuts("HEX = " + files[i].Substring(buildFolder.Length));

@@ -217,10 +217,9 @@ namespace Avrdude
             // ## --------------- ## ##
             // Form の初期設定.
             // ## --------------- ## ##
-            string path, path0;
+            string path0;
             string avrdude_orig_file;
 
-            path = Path.GetDirectoryName(Application.ExecutablePath);
             avrdude_orig_file = string.Empty;
 
             path0 = string.Empty;
@@ -403,11 +402,9 @@ namespace Avrdude
 
                     string szPath = args[i];
 
-                    string szShortpath;
                     try
                     {
-                        szShortpath = Path.GetFullPath(szPath);
-                        SetFileSpec(szShortpath);
+                        SetFileSpec(Path.GetFullPath(szPath));
                     }
                     catch (System.Exception x)
                     {
@@ -550,10 +547,10 @@ namespace Avrdude
         {
             // retrieve product version and build information
             string sOSVersion = ERR;
-            MainForm.OSVERSIONINFOEX osVersionInfo = new MainForm.OSVERSIONINFOEX();
+            OSVERSIONINFOEX osVersionInfo = new OSVERSIONINFOEX();
 
             OperatingSystem os = System.Environment.OSVersion;
-            osVersionInfo.dwOSVersionInfoSize = Marshal.SizeOf(typeof(MainForm.OSVERSIONINFOEX));
+            osVersionInfo.dwOSVersionInfoSize = Marshal.SizeOf(typeof(OSVERSIONINFOEX));
             if(!GetVersionEx(ref osVersionInfo))
             {
                 return false;
@@ -736,14 +733,11 @@ namespace Avrdude
             //
             // DLLのファイルチェック
             //
-            LogFormatPuts("-- Check DLL files. --", 0);
+            LogPuts("-- Check DLL files. --");
             
             string[] dll_string = { FTD2XX_DLL, LIBUSB0_DLL};
-            foreach (string DLLName in dll_string)
+            foreach (string name in dll_string)
             {
-                string name;
-                name = DLLName;
-
                 string sPath;
 
                 sPath = SearchPathName(name);
@@ -786,7 +780,7 @@ namespace Avrdude
             // プログラム・ファイルの存在チェック
             // cmd_names = cmd string array.
             //
-            LogFormatPuts("-- Check avrdude (DORRAREL) files. --", 0);
+            LogPuts("-- Check avrdude (DORRAREL) files. --");
             foreach (string file_name in cmd_names)
             {
                 if (!File.Exists(fpath + "\\" + file_name))
@@ -822,9 +816,6 @@ namespace Avrdude
             string i_company = Application.CompanyName;
             System.Reflection.Assembly myAssembly
                         = System.Reflection.Assembly.GetEntryAssembly();
-            System.Reflection.AssemblyName myAssemblyName
-                        = myAssembly.GetName();
-            System.Version myVersion = myAssemblyName.Version;
 
             string t_copy = "-";
             object[] cs_attribs

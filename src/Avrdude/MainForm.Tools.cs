@@ -258,8 +258,7 @@ namespace Avrdude
                 SystemSounds.Asterisk.Play();
                 if (akvalue[0].Length > 0)
                 {
-                    string cmdbuf = string.Empty;
-                    cmdbuf = "avrdude -c " + currentProgrammer;
+                    string cmdbuf = "avrdude -c " + currentProgrammer;
                     for (int cc = 0; cc <= 5; cc++)
                     {
                         if (cc != 3 && akvalue[cc].Length == 2)
@@ -638,9 +637,8 @@ namespace Avrdude
                 }
             }
 
-            string myavr = string.Empty;
             ProgressBar.Maximum = 150;
-            myavr = av + " -c " + currentProgrammer + " -p " + mcupart + " " + CommandLineOptionTextBox.Text;
+            string myavr = av + " -c " + currentProgrammer + " -p " + mcupart + " " + CommandLineOptionTextBox.Text;
             LogPuts("-- Generate BAT File --");
             batfile.AppendLine("@echo off");
             batfile.AppendLine("REM AVR Write BAT File");

@@ -341,8 +341,7 @@ namespace Avrdude
             const Int32 bufferMax = 260;
             var shortPathBuffer = new StringBuilder(bufferMax);
             GetShortPathName(longPath, shortPathBuffer, bufferMax);
-            string shortPath = shortPathBuffer.ToString();
-            return shortPath;
+            return shortPathBuffer.ToString();
         }
         [DllImport("kernel32.dll")]
         static extern int GetShortPathName(String longPath, StringBuilder shortPathBuffer, int bufferSize);
@@ -600,9 +599,7 @@ namespace Avrdude
 		// Search the path for the file.
 		private string SearchPathName(string file)
 		{
-			string path = Environment.GetEnvironmentVariable("Path");
-			string env_path = path;
-			string[] pathList = env_path.Split(';');
+			string[] pathList = Environment.GetEnvironmentVariable("Path").Split(';');
 			string ret_fpath = null;
 			string target;
 			string fpath;
@@ -682,7 +679,6 @@ namespace Avrdude
 			}
 			else
 			{
-				current_programmer = "";
 				return;
 			}
 			LogFormatPuts("-- ReloadConf '{0}' --", current_programmer);
@@ -827,7 +823,6 @@ namespace Avrdude
 		private void LogCompaction(int size)
 		{
 			int Length_cnt = LogTextBox.Text.Length;
-			int Lines_cnt = LogTextBox.Lines.Length;
 			if (size < Length_cnt)
 			{
 				StringBuilder sb = new StringBuilder(128);
@@ -835,10 +830,10 @@ namespace Avrdude
 				sb.AppendLine();
 				while (sr.Peek() > -1)
 				{
-					StringBuilder rb = new StringBuilder(sr.ReadLine(), 128);
-					if (rb.ToString().IndexOf("> ") == 0 || rb.ToString().IndexOf("(OK)") > 0 || rb.ToString().IndexOf("(NG)") > 0)
+					string line = sr.ReadLine();
+					if (line.IndexOf("> ") == 0 || line.IndexOf("(OK)") > 0 || line.IndexOf("(NG)") > 0)
 					{
-						sb.AppendLine(rb.ToString());
+						sb.AppendLine(line);
 					}
 					else
 					{

@@ -868,8 +868,8 @@ namespace avrdudeGUI
                         ComPortEnable.Enabled=false;
                         ResetBloadMode( true );
 
-                        int p_start = ProgrammerComboBox.Text.ToString().IndexOf("{");
-                        int p_end = ProgrammerComboBox.Text.ToString().IndexOf("}");
+                        int p_start = ProgrammerComboBox.Text.IndexOf("{");
+                        int p_end = ProgrammerComboBox.Text.IndexOf("}");
 
                         if ( p_start != 0 && p_end != 0 && p_end > p_start )
                         {
