@@ -324,17 +324,17 @@ namespace Avrdude
             #endregion
 
             MsgPuts(@"> " + Path.GetFileNameWithoutExtension(GetAvrdudeExe()) + " " + args);
-            Process cmd1 = avrdudeExec(true, args);
-            if (cmd1 == null)
+            Process detectCmd = avrdudeExec(true, args);
+            if (detectCmd == null)
             {
                 WarnPuts("AVRdude no response.");
                 return false;
             }
 
             bool checkAvrdudeError = false;
-            while (!cmd1.StandardError.EndOfStream)
+            while (!detectCmd.StandardError.EndOfStream)
             {
-                string line = cmd1.StandardError.ReadLine();
+                string line = detectCmd.StandardError.ReadLine();
                 if (true == VerboseMode())
                 {
                     LogPuts(line);
@@ -382,9 +382,9 @@ namespace Avrdude
                     }
 
                     #region "automatic reading of FUSE"
-                    int fuse0 = 0;
-                    int fuse1 = 0;
-                    int fuse2 = 0;
+                    int efuse = 0;
+                    int lockBits = 0;
+                    int mask = 0;
                     string[] part = line.Split(del);
                     int adj = 7;
 
@@ -437,17 +437,17 @@ namespace Avrdude
                                 string maskbit = part[6].Substring(3, 2);
                                 if (maskbit != "--")
                                 {
-                                    fuse0 = Int32.Parse(temp, NumberStyles.HexNumber);
-                                    fuse2 = Int32.Parse(maskbit, NumberStyles.HexNumber);
+                                    efuse = Int32.Parse(temp, NumberStyles.HexNumber);
+                                    mask = Int32.Parse(maskbit, NumberStyles.HexNumber);
                                     if (XmegaMode.Checked == true)
                                     {
                                         EFuseRaw.Text = "--";
                                     }
                                     else
                                     {
-                                        EFuseRaw.Text = string.Format("({0:X2})", (fuse0 & fuse2));
+                                        EFuseRaw.Text = string.Format("({0:X2})", (efuse & mask));
                                     }
-                                    fuse2Box.Text = string.Format("{0:X2}", (fuse0 | (~fuse2 & 0xFF)));
+                                    fuse2Box.Text = string.Format("{0:X2}", (efuse | (~mask & 0xFF)));
                                 }
                             }
                             else
@@ -463,9 +463,9 @@ namespace Avrdude
                                 string maskbit = part[adj].Substring(3, 2);
                                 if (maskbit != "--")
                                 {
-                                    fuse1 = Int32.Parse(temp, NumberStyles.HexNumber);
-                                    fuse2 = Int32.Parse(maskbit, NumberStyles.HexNumber);
-                                    LockBitTextBox.Text = string.Format("{0:X2}", (fuse1 | (~fuse2 & 0xFF)));
+                                    lockBits = Int32.Parse(temp, NumberStyles.HexNumber);
+                                    mask = Int32.Parse(maskbit, NumberStyles.HexNumber);
+                                    LockBitTextBox.Text = string.Format("{0:X2}", (lockBits | (~mask & 0xFF)));
                                 }
                             }
                             else
@@ -495,11 +495,11 @@ namespace Avrdude
                             zeroCount++;
                         }
                     }
-                    if (fuse0 == 0)
+                    if (efuse == 0)
                     {
                         zeroCount++;
                     }
-                    if (fuse1 == 0)
+                    if (lockBits == 0)
                     {
                         zeroCount++;
                     }
@@ -530,8 +530,8 @@ namespace Avrdude
                 }
                 #endregion
             }
-            cmd1.WaitForExit();
-            cmd1.Close();
+            detectCmd.WaitForExit();
+            detectCmd.Close();
 
             if (checkAvrdudeError == true)
             {
@@ -643,10 +643,10 @@ namespace Avrdude
                             }
                             else
                             {
-                                int temp0 = Int32.Parse(part[5], NumberStyles.HexNumber);
-                                int temp1 = Int32.Parse(part[6], NumberStyles.HexNumber);
-                                EFuseRaw.Text = string.Format("({0:X2})", (temp0 & temp1));
-                                fuse2Box.Text = string.Format("{0:X2}", (temp0 | (~temp1 & 0xFF)));
+                                int efuse = Int32.Parse(part[5], NumberStyles.HexNumber);
+                                int mask = Int32.Parse(part[6], NumberStyles.HexNumber);
+                                EFuseRaw.Text = string.Format("({0:X2})", (efuse & mask));
+                                fuse2Box.Text = string.Format("{0:X2}", (efuse | (~mask & 0xFF)));
                             }
                         }
                         if (part[7] != "--")

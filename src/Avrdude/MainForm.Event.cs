@@ -183,7 +183,7 @@ namespace Avrdude
 			int i;
 			string text;
 			Process process;
-			string versionOfAvrdude;
+			string avrdudePath;
 			int skipCount, outputCount;
 
 			try {
@@ -229,11 +229,11 @@ namespace Avrdude
 
 				//  Store the current avrdude name and display the notification of  DORRAREL omission after confirming it. 
 				// (Avoid omission from disappearing due to the refresh that occurs immediately)
-				versionOfAvrdude = AvrdudeComboBox.Text;
+				avrdudePath = AvrdudeComboBox.Text;
 				
 				if (CheckAvrdudeExe () == false) {
 					if (VerboseCheck.Checked) {
-						WarnPuts (versionOfAvrdude + " isn't DORRAREL version.");
+						WarnPuts (avrdudePath + " isn't DORRAREL version.");
 					}
 					WaitMS (1500);
 				}
@@ -324,7 +324,7 @@ namespace Avrdude
 				}
 
 				//  Reload conf if exe name has changed
-				SetFileSpec (versionOfAvrdude);
+				SetFileSpec (avrdudePath);
 
 				string option = " -p ?";
 				process = avrdudeExec (false, option);
@@ -664,10 +664,10 @@ namespace Avrdude
 		/// Compare the port specified by Assist with "-P" of the command line and if it is different,
 		/// it will be replaced.
 		/// </summary>
-		private static string PortReplace (string p1, string p2)
+		private static string PortReplace (string options, string port)
 		{
-			string ret = Regex.Replace (p1, @"\s+", " ");
-			ret = Regex.Replace (ret, @"-P\s*(?<port>\w*)", "-P " + p2);
+			string ret = Regex.Replace (options, @"\s+", " ");
+			ret = Regex.Replace (ret, @"-P\s*(?<port>\w*)", "-P " + port);
 			return (ret);
 		}
 

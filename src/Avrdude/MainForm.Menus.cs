@@ -17,9 +17,9 @@ namespace Avrdude
 {
     public partial class MainForm : Form
     {
-        private string HexDump(bool mode, string intel_hex)
+        private string HexDump(bool reset, string intel_hex)
         {
-            if (mode)
+            if (reset)
             {
                 this.extend_address = "0000";
                 return String.Empty;
@@ -83,10 +83,10 @@ namespace Avrdude
                 if (i == 15)
                 {
                     string strAdr = "00" + Convert.ToString(j + 16, 16).ToUpper();
-                    int numberstr = strAdr.Length;
-                    if (numberstr > 4)
+                    int adrLength = strAdr.Length;
+                    if (adrLength > 4)
                     {
-                        strAdr = strAdr.Substring(numberstr - 4, 4);
+                        strAdr = strAdr.Substring(adrLength - 4, 4);
                     }
                     strFlash.Append(strAscii.ToString());
                     strAscii.Length = 0;
@@ -511,9 +511,9 @@ namespace Avrdude
                 editProcess.Close();
                 editProcess.Dispose();
             }
-            catch(Exception windowclose)
+            catch(Exception ex)
             {
-                WarnPuts(windowclose.Message);
+                WarnPuts(ex.Message);
             }
             ReloadConf();
             SaveSettings();
@@ -1006,17 +1006,17 @@ namespace Avrdude
             DumpEEPROMFile();
         }
 
-        private static string BitClockReplace(string p1, string p2)
+        private static string BitClockReplace(string options, string value)
         {
-            string replace_str = Regex.Replace(p1, "\\s+", " ");
-            replace_str = Regex.Replace(replace_str, @"-B\s*(?<port>[.0-9]+)", "-B " + p2);
+            string replace_str = Regex.Replace(options, "\\s+", " ");
+            replace_str = Regex.Replace(replace_str, @"-B\s*(?<port>[.0-9]+)", "-B " + value);
             return replace_str;
         }
 
-        private static string BaudRateReplace(string p1, string p2)
+        private static string BaudRateReplace(string options, string value)
         {
-            string replace_str = Regex.Replace(p1, "\\s+", " ");
-            replace_str = Regex.Replace(replace_str, @"-b\s*(?<port>[0-9]+)", "-b " + p2);
+            string replace_str = Regex.Replace(options, "\\s+", " ");
+            replace_str = Regex.Replace(replace_str, @"-b\s*(?<port>[0-9]+)", "-b " + value);
             return replace_str;
         }
 
@@ -1050,10 +1050,10 @@ namespace Avrdude
             CommandLineOptionTextBox.Text = clist;
         }
 
-        private string ResetEnableReplace(string p1, string p2)
+        private string ResetEnableReplace(string options, string value)
         {
-            string replace_str = Regex.Replace(p1, "\\s+", " ");
-            replace_str = Regex.Replace(replace_str, @"-E\s*(?<port>[a-z]+)", "-E " + p2);
+            string replace_str = Regex.Replace(options, "\\s+", " ");
+            replace_str = Regex.Replace(replace_str, @"-E\s*(?<port>[a-z]+)", "-E " + value);
             return replace_str;
         }
 

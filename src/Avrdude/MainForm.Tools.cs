@@ -535,38 +535,38 @@ namespace Avrdude
                 byte[] b;
                 b = enc.GetBytes(linestr);
                 byte val;
-                StringBuilder wkw = new StringBuilder();
+                StringBuilder octal = new StringBuilder();
 
                 for (int cc = 0; cc < b.Length; cc++)
                 {
                     val = b[cc];
                     if (val >= 0x20 && val < 0x80)
                     {
-                        wkw.Append((char)val);
+                        octal.Append((char)val);
                     }
                     else if (val == 9) // \t
                     {
-                        wkw.Append(@"\t");
+                        octal.Append(@"\t");
                     }
                     else if (val == 13) // \r
                     {
-                        wkw.Append(@"\r");
+                        octal.Append(@"\r");
                     }
                     else if (val == 10) // \n
                     {
-                        wkw.Append(@"\n");
+                        octal.Append(@"\n");
                         break;
                     }
                     else
                     {
-                        wkw.Append(@"\");
-                        wkw.Append(Convert.ToString(val, 8));
+                        octal.Append(@"\");
+                        octal.Append(Convert.ToString(val, 8));
                     }
                 }
 
                 try
                 {
-                    string buf = string.Format("\"{0}\"); // \"{1}\"", wkw.ToString(), linestr);
+                    string buf = string.Format("\"{0}\"); // \"{1}\"", octal.ToString(), linestr);
                     Clipboard.SetDataObject(buf);
                     LogPuts("\n");
                     LogPuts("-- UTF-8 to Shift_JIS --");

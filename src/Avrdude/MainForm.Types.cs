@@ -36,26 +36,26 @@ namespace Avrdude
 	{
 		public int Compare(object x, object y)
 		{
-			string Ostr = Convert.ToString(x);
-			string Sstr = Convert.ToString(y);
+			string xFull = Convert.ToString(x);
+			string yFull = Convert.ToString(y);
 
-			string xstr = Ostr, ystr = Sstr;
+			string xstr = xFull, ystr = yFull;
 
 			// Return '0' quickly if both strings are exactly the same
-			if (Ostr == Sstr) { return 0; }
+			if (xFull == yFull) { return 0; }
 
 			int? xint = null, yint = null;
 
 			if (NumberCheck)
 			{
-				Match xmatch = regex.Match(Ostr);
+				Match xmatch = regex.Match(xFull);
 				if (xmatch.Success)
 				{
 					xstr = xmatch.Groups[1].Value;
 					xint = Convert.ToInt32(xmatch.Groups[2].Value);
 				}
 
-				Match ymatch = regex.Match(Sstr);
+				Match ymatch = regex.Match(yFull);
 				if (ymatch.Success)
 				{
 					ystr = ymatch.Groups[1].Value;
@@ -79,14 +79,14 @@ namespace Avrdude
 				}
 				else if (!xint.HasValue && !yint.HasValue)
 				{
-					retval = String.Compare(Ostr, Sstr);
+					retval = String.Compare(xFull, yFull);
 				}
 				else
 				{
 					retval = (int)xint - (int)yint;
 					if (retval == 0)
 					{
-						retval = String.Compare(Ostr, Sstr);
+						retval = String.Compare(xFull, yFull);
 					}
 				}
 			}

@@ -351,7 +351,7 @@ namespace Avrdude
 		{
 			try
 			{
-				SortedList<int, string> stb = new SortedList<int, string>();
+				SortedList<int, string> ports = new SortedList<int, string>();
 				ManagementClass mc = new ManagementClass("Win32_PnPEntity");
 				foreach (ManagementObject mo in mc.GetInstances())
 				{
@@ -401,13 +401,13 @@ namespace Avrdude
 								}
 								if (num != 0)
 								{
-									stb.Add(num, serial);
+									ports.Add(num, serial);
 								}
 							}
 						}
 					}
 				}
-				foreach (var kvp in stb)
+				foreach (var kvp in ports)
 				{
 					LogFormatPuts("COM{0, -2} = {1}", kvp.Key, kvp.Value);
 				}
@@ -672,16 +672,16 @@ namespace Avrdude
 		{
 			// Compaction LogText
 			LogCompaction(LOG_SIZE_OK);
-			string current_programmer;
+			string programmerEntry;
 			if (ProgrammerComboBox.Text.Length > 0)
 			{
-				current_programmer = ProgrammerComboBox.Text;
+				programmerEntry = ProgrammerComboBox.Text;
 			}
 			else
 			{
 				return;
 			}
-			LogFormatPuts("-- ReloadConf '{0}' --", current_programmer);
+			LogFormatPuts("-- ReloadConf '{0}' --", programmerEntry);
 			if (AvrdudeInfo(infoMode.Reload))
 			{
 				#region ProgrammerComboBox
@@ -689,7 +689,7 @@ namespace Avrdude
 				{
 					if (currentProgrammer.Length > 0)
 					{
-						if (ProgrammerComboBox.Items[i].ToString() == current_programmer)
+						if (ProgrammerComboBox.Items[i].ToString() == programmerEntry)
 						{
 							ProgrammerComboBox.SelectedIndex = i;
 							break;
@@ -718,17 +718,15 @@ namespace Avrdude
 		// Get the default text editor command path
 		private static string GetDefaultTextEditorExePath()
 		{
-			string textEditorExePath = string.Empty;
+			string textFileType = string.Empty;
 			string textFileExtKey = ".txt";
 			RegistryKey extKey = Registry.ClassesRoot.OpenSubKey(textFileExtKey);
 			if (extKey != null)
 			{
-				string textFileAppPathKey = (string)extKey.GetValue(string.Empty);
+				textFileType = (string)extKey.GetValue(string.Empty);
 				extKey.Close();
-
-				textEditorExePath = textFileAppPathKey;
 			}
-			if (string.IsNullOrEmpty(textEditorExePath))
+			if (string.IsNullOrEmpty(textFileType))
 			{
 				return string.Empty;
 			}
@@ -736,7 +734,7 @@ namespace Avrdude
 			{
 				string commandText = string.Empty;
 
-				string textEditorCommandKey = textEditorExePath + @"\shell\open\command";
+				string textEditorCommandKey = textFileType + @"\shell\open\command";
 				RegistryKey key = Registry.ClassesRoot.OpenSubKey(textEditorCommandKey);
 
 				if (key != null)
