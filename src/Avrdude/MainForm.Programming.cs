@@ -12,7 +12,6 @@ namespace Avrdude
 
     public partial class MainForm : System.Windows.Forms.Form
     {
-        // ------------- MAIN SECTION ------------------
         private void WriteFuseButton_Click(object sender, EventArgs e)
         {
             if (!CheckSettings())
