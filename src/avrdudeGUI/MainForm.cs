@@ -1955,7 +1955,7 @@ namespace avrdudeGUI
     {
         string line;
         Process proc;
-        string syscrap = " -U calibration:r:-:h";
+        string calib_read = " -U calibration:r:-:h";
 
         if ( !CheckSettings() )
         {
@@ -1968,7 +1968,7 @@ namespace avrdudeGUI
             return;
         }
 
-        string terminfo = GetOptions() + syscrap;
+        string options = GetOptions() + calib_read;
 
         try
         {
@@ -1977,7 +1977,7 @@ namespace avrdudeGUI
                 psi.RedirectStandardOutput = true;
                 psi.CreateNoWindow = true;
                 psi.UseShellExecute = false;
-        	psi.Arguments = terminfo;
+        	psi.Arguments = options;
                 proc = Process.Start(psi);
         }
         catch (Exception ex)
@@ -1992,7 +1992,7 @@ namespace avrdudeGUI
             return;
         }
 
-        cmd_echo("> "+ Path.GetFileName( AvrdudeTextBox.Text ) + terminfo );
+        cmd_echo("> "+ Path.GetFileName( AvrdudeTextBox.Text ) + options );
 
         while (!proc.StandardOutput.EndOfStream)
         {
@@ -2538,7 +2538,7 @@ namespace avrdudeGUI
             avr_dude_dir = System.IO.Path.GetDirectoryName(execorg_path);
 
             // Fallback tool location beside this program's own executable.
-            avr_dude_exe = avr_dude_dir + "\\avrdude.exe";
+            avr_dude_exe = avr_dude_dir + "\\" + DEFAULT_PROGRAMMER;
 
             InitializeComponent();
             System.Windows.Forms.ContextMenuStrip cms = new System.Windows.Forms.ContextMenuStrip();
