@@ -272,7 +272,7 @@ namespace Avrdude
 		#endregion
 		//
 		#region PROGRAMDeclaration
-		// change the size of the main window
+		// enable or disable the controls of the main window
 		private void MainFormEnable(bool flag)
 		{
 			groupProgrammer.Enabled = flag;
